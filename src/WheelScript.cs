@@ -10,11 +10,11 @@ using System;
 
 using UnityEngine.UI;
 
-using Renrebex.Util;
+using Outfit7.Util;
 
-using Renrebex.Sdk.NativeInterface;
+using Outfit7.Sdk.NativeInterface;
 
-using Renrebex.Sdk;
+using Outfit7.Sdk;
 
 
 

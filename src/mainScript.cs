@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using AlviTra;
 using Outfit7.Sdk;
+using Outfit7.Sdk.NativeInterface;
 using Outfit7.Util;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -290,7 +291,7 @@ public class mainScript : MonoBehaviour
 
 	private int currentEnv;
 
-	private int envCount;
+	private int envCount = 3;
 
 	private float screenRatio;
 
@@ -327,7 +328,7 @@ public class mainScript : MonoBehaviour
 	public static void rewardWasGiven()
 	{
 		string rewardType = PlayerPrefs.GetString("videoViewResult");
-		NativeInterface.O7Logger.Log("AppLog - rewardWasGiven - " + rewardType);
+		O7Logger.Log("AppLog - rewardWasGiven - " + rewardType);
 		GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
 		if ((bool)gameObject)
 		{
@@ -340,7 +341,7 @@ public class mainScript : MonoBehaviour
 				}
 				else
 				{
-					NativeInterface.O7Logger.Log("AppLog - rewardWasGiven - ERROR - No mainScript available", O7LogType.Warning);
+					O7Logger.Log("AppLog - rewardWasGiven - ERROR - No mainScript available", O7LogType.Warning);
 				}
 			}
 			else if (rewardType == "watchAddForChar")
@@ -352,7 +353,7 @@ public class mainScript : MonoBehaviour
 				}
 				else
 				{
-					NativeInterface.O7Logger.Log("AppLog - rewardWasGiven - ERROR - No onAddRewardSuccessfull available", O7LogType.Warning);
+					O7Logger.Log("AppLog - rewardWasGiven - ERROR - No onAddRewardSuccessfull available", O7LogType.Warning);
 				}
 			}
 			else if (rewardType == "spinAgainReward")
@@ -364,7 +365,7 @@ public class mainScript : MonoBehaviour
 				}
 				else
 				{
-					NativeInterface.O7Logger.Log("AppLog - rewardWasGiven - ERROR - No WheelScript available", O7LogType.Warning);
+					O7Logger.Log("AppLog - rewardWasGiven - ERROR - No WheelScript available", O7LogType.Warning);
 				}
 			}
 			else if (rewardType == "doubleCoins")
@@ -376,17 +377,17 @@ public class mainScript : MonoBehaviour
 				}
 				else
 				{
-					NativeInterface.O7Logger.Log("AppLog - rewardWasGiven - ERROR - No DoubleCoinsAfterVideoAd available", O7LogType.Warning);
+					O7Logger.Log("AppLog - rewardWasGiven - ERROR - No DoubleCoinsAfterVideoAd available", O7LogType.Warning);
 				}
 			}
 			else
 			{
-				NativeInterface.O7Logger.Log("AppLog - rewardWasGiven - ERROR - Unknown reward", O7LogType.Warning);
+				O7Logger.Log("AppLog - rewardWasGiven - ERROR - Unknown reward", O7LogType.Warning);
 			}
 		}
 		else
 		{
-			NativeInterface.O7Logger.Log("AppLog - rewardWasGiven - ERROR - mainCamera object not found", O7LogType.Warning);
+			O7Logger.Log("AppLog - rewardWasGiven - ERROR - mainCamera object not found", O7LogType.Warning);
 		}
 	}
 
@@ -404,7 +405,7 @@ public class mainScript : MonoBehaviour
 				}
 				else
 				{
-					NativeInterface.O7Logger.Log("AppLog - rewardNotGiven - ERROR - No mainScript available", O7LogType.Warning);
+					O7Logger.Log("AppLog - rewardNotGiven - ERROR - No mainScript available", O7LogType.Warning);
 				}
 			}
 			else if (PlayerPrefs.GetString("videoViewResult") == "watchAddForChar")
@@ -416,7 +417,7 @@ public class mainScript : MonoBehaviour
 				}
 				else
 				{
-					NativeInterface.O7Logger.Log("AppLog - rewardNotGiven - ERROR - No SelectBtnScript available", O7LogType.Warning);
+					O7Logger.Log("AppLog - rewardNotGiven - ERROR - No SelectBtnScript available", O7LogType.Warning);
 				}
 			}
 			else if (PlayerPrefs.GetString("videoViewResult") == "spinAgainReward")
@@ -428,7 +429,7 @@ public class mainScript : MonoBehaviour
 				}
 				else
 				{
-					NativeInterface.O7Logger.Log("AppLog - rewardNotGiven - ERROR - No WheelScript available", O7LogType.Warning);
+					O7Logger.Log("AppLog - rewardNotGiven - ERROR - No WheelScript available", O7LogType.Warning);
 				}
 			}
 			else if (PlayerPrefs.GetString("videoViewResult") == "doubleCoins")
@@ -440,29 +441,29 @@ public class mainScript : MonoBehaviour
 				}
 				else
 				{
-					NativeInterface.O7Logger.Log("AppLog - rewardNotGiven - ERROR - No WheelScript available", O7LogType.Warning);
+					O7Logger.Log("AppLog - rewardNotGiven - ERROR - No WheelScript available", O7LogType.Warning);
 				}
 			}
 			else
 			{
-				NativeInterface.O7Logger.Log("AppLog - rewardNotGiven - ERROR - Unknown reward", O7LogType.Warning);
+				O7Logger.Log("AppLog - rewardNotGiven - ERROR - Unknown reward", O7LogType.Warning);
 			}
 		}
 		else
 		{
-			NativeInterface.O7Logger.Log("AppLog - rewardNotGiven - ERROR - mainCamera object not found", O7LogType.Warning);
+			O7Logger.Log("AppLog - rewardNotGiven - ERROR - mainCamera object not found", O7LogType.Warning);
 		}
 	}
 
 	private void Store_PurchasesReady(VesselPurchaseList purchaseList)
 	{
-		NativeInterface.O7Logger.Log("AppLog - Store Purchases Ready");
+		O7Logger.Log("AppLog - Store Purchases Ready");
 		shopPurchaseList = purchaseList.purchases;
 		for (int i = 0; i < shopPurchaseList.Length; i++)
 		{
-			NativeInterface.O7Logger.Log("--------------item " + i + "-----------");
-			NativeInterface.O7Logger.Log("item " + i + " purchaseId=" + shopPurchaseList[i].purchaseId);
-			NativeInterface.O7Logger.Log("item " + i + " localisedPrice=" + shopPurchaseList[i].localisedPrice);
+			O7Logger.Log("--------------item " + i + "-----------");
+			O7Logger.Log("item " + i + " purchaseId=" + shopPurchaseList[i].purchaseId);
+			O7Logger.Log("item " + i + " localisedPrice=" + shopPurchaseList[i].localisedPrice);
 		}
 		ShopScript shopScript = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<ShopScript>();
 		if ((bool)shopScript)
@@ -473,7 +474,7 @@ public class mainScript : MonoBehaviour
 
 	public static void Store_HandleSuccessfulPurchase(VesselPurchase purchase)
 	{
-		NativeInterface.O7Logger.Log("AppLog - Store_HandleSuccessfulPurchase id=" + purchase.purchaseId);
+		O7Logger.Log("AppLog - Store_HandleSuccessfulPurchase id=" + purchase.purchaseId);
 		int coins = 0;
 		if (purchase.purchaseId == "com.dalderix.path.hopper.1000.coins")
 		{
@@ -493,7 +494,7 @@ public class mainScript : MonoBehaviour
 			GameObject.FindGameObjectWithTag("MainCamera").GetComponent<ShopScript>().OnBuyFinished();
 		}
 		userState.af = true;
-		NativeInterface.O7Logger.Log("AppLog - Store_HandleSuccessfulPurchase - SaveUserState(true) event");
+		O7Logger.Log("AppLog - Store_HandleSuccessfulPurchase - SaveUserState(true) event");
 		O7VesselInterface.Application.SaveUserState(true);
 		if (PlayerPrefs.GetInt("userState-adsFree", 0) == 0)
 		{
@@ -550,27 +551,27 @@ public class mainScript : MonoBehaviour
 			{
 				DebugMenu.AddDebugButton("+1000 coins(refresh menu only)", delegate
 				{
-					NativeInterface.O7Logger.Log("AppLog - Debug - +1000 coins");
+					O7Logger.Log("AppLog - Debug - +1000 coins");
 					DiamondsHandler.addDiamonds(1000);
 				});
 				DebugMenu.AddDebugButton("+10 levels reached", delegate
 				{
-					NativeInterface.O7Logger.Log("AppLog - Debug - +10 levels");
+					O7Logger.Log("AppLog - Debug - +10 levels");
 					int maxLevel = PlayerPrefs.GetInt("maxLevel", 1);
 					PlayerPrefs.SetInt("maxLevel", maxLevel + 10);
 				});
 				DebugMenu.AddDebugButton("Reset all player settings", delegate
 				{
-					NativeInterface.O7Logger.Log("AppLog - Reset all player settings");
+					O7Logger.Log("AppLog - Reset all player settings");
 					PlayerPrefs.DeleteAll();
 					userState = new TcUserState();
-					NativeInterface.O7Logger.Log("AppLog - reset all player settings - SaveUserState() event");
+					O7Logger.Log("AppLog - reset all player settings - SaveUserState() event");
 					O7VesselInterface.Application.SaveUserState(false);
 					SceneManager.LoadScene("play");
 				});
 				DebugMenu.AddDebugButton("Ads free", delegate
 				{
-					NativeInterface.O7Logger.Log("AppLog - Ads free");
+					O7Logger.Log("AppLog - Ads free");
 					PlayerPrefs.SetInt("userState-adsFree", 1);
 					GameObject.FindGameObjectWithTag("MainCamera").GetComponent<setAdsUI>().refreshAddUI();
 				});
@@ -606,7 +607,7 @@ public class mainScript : MonoBehaviour
 
 	private static void userStateChanged()
 	{
-		NativeInterface.O7Logger.Log("AppLog - userStateChanged event");
+		O7Logger.Log("AppLog - userStateChanged event");
 		GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
 		bool adsFreeSaved = PlayerPrefs.GetInt("userState-adsFree", 0) == 1;
 		if (userState.af && !adsFreeSaved)
@@ -620,7 +621,7 @@ public class mainScript : MonoBehaviour
 		bool highScoreChanged = false;
 		if (userState != null)
 		{
-			NativeInterface.O7Logger.Log("AppLog - userStateChanged Hs=" + userState.hS);
+			O7Logger.Log("AppLog - userStateChanged Hs=" + userState.hS);
 		}
 		if (PlayerPrefs.GetInt("highScore", 0) <= userState.hS)
 		{
@@ -778,7 +779,7 @@ public class mainScript : MonoBehaviour
 			VideoNotAvailableTxtObject.SetActive(value: true);
 			adFreeTxtShaddow.effectColor = new Color(0.4609375f, 0.4609375f, 0.4609375f);
 			WatchVideoToReviveBtn.GetComponent<Button>().interactable = false;
-			NativeInterface.O7Logger.Log("AppLog - Video not loaded");
+			O7Logger.Log("AppLog - Video not loaded");
 			StartCoroutine(WaitAndRecheckAdFreeVideoAvailable());
 		}
 		else
@@ -800,7 +801,7 @@ public class mainScript : MonoBehaviour
 
 	private void Start()
 	{
-		NativeInterface.O7Logger.Log("AppLog - Start gameLoaded=" + gameLoaded);
+		O7Logger.Log("AppLog - Start gameLoaded=" + gameLoaded);
 		journalCanvasObject.SetActive(value: true);
 		inGameTextCanvas.SetActive(value: true);
 		setGameState(GameState.MainMenu);
@@ -999,24 +1000,24 @@ public class mainScript : MonoBehaviour
 
 	private void initHighscoreAndMultiplier()
 	{
-		NativeInterface.O7Logger.Log("AppLog - initHighscoreAndMultiplier");
-		NativeInterface.O7Logger.Log("AppLog - gameReviewState=" + gameReviewState);
+		O7Logger.Log("AppLog - initHighscoreAndMultiplier");
+		O7Logger.Log("AppLog - gameReviewState=" + gameReviewState);
 		int lastScore = PlayerPrefs.GetInt("lastScore", 0);
 		scorePanel.SetActive(firstPlayEverDone);
-		NativeInterface.O7Logger.Log("AppLog - firstPlayEverDone=" + firstPlayEverDone);
+		O7Logger.Log("AppLog - firstPlayEverDone=" + firstPlayEverDone);
 		if (!firstPlayEverDone)
 		{
 			characterMultiplyer = 1;
 			return;
 		}
 		int highScore = PlayerPrefs.GetInt("highScore", 0);
-		NativeInterface.O7Logger.Log("AppLog - highscore=" + highScore);
-		NativeInterface.O7Logger.Log("AppLog - lastScore=" + lastScore);
+		O7Logger.Log("AppLog - highscore=" + highScore);
+		O7Logger.Log("AppLog - lastScore=" + lastScore);
 		characterMultiplyer = characterService.getNumberOfValidCharacters();
 		multiplyer.text = "x" + characterMultiplyer;
 		if (lastScore == 0)
 		{
-			NativeInterface.O7Logger.Log("AppLog - lastScore == 0");
+			O7Logger.Log("AppLog - lastScore == 0");
 			highScoreAchievedObject.SetActive(value: true);
 			highScoreAchievedCrown.SetActive(value: true);
 			highScoreAchievedText.SetActive(value: false);
@@ -1026,7 +1027,7 @@ public class mainScript : MonoBehaviour
 		}
 		else if (gameReviewState)
 		{
-			NativeInterface.O7Logger.Log("AppLog - lastScore != 0");
+			O7Logger.Log("AppLog - lastScore != 0");
 			highScoreText.text = highScore.ToString();
 			currentHighscoreObject.SetActive(value: true);
 			highScoreAchievedObject.SetActive(value: false);
@@ -1041,10 +1042,10 @@ public class mainScript : MonoBehaviour
 			}
 			lastScoreText.text = currentDisplayedScore.ToString();
 			isHighscore = multipliedScore > PlayerPrefs.GetInt("highScore", 0);
-			NativeInterface.O7Logger.Log("AppLog - isHighscore=" + isHighscore);
+			O7Logger.Log("AppLog - isHighscore=" + isHighscore);
 			if (isHighscore)
 			{
-				NativeInterface.O7Logger.Log("AppLog - isHighscore TRUE");
+				O7Logger.Log("AppLog - isHighscore TRUE");
 				PlayerPrefs.SetInt("highScore", multipliedScore);
 			}
 			gameReviewScoreUp = true;
@@ -1055,7 +1056,7 @@ public class mainScript : MonoBehaviour
 
 	private IEnumerator triggerScoreUp(int chMultiplier)
 	{
-		NativeInterface.O7Logger.Log("AppLog - triggerScoreUp");
+		O7Logger.Log("AppLog - triggerScoreUp");
 		if (chMultiplier > 1)
 		{
 			if (gameReviewScoreUp)
@@ -1086,7 +1087,7 @@ public class mainScript : MonoBehaviour
 	private IEnumerator displayHighscore()
 	{
 		yield return new WaitForSeconds(1.4f);
-		NativeInterface.O7Logger.Log("AppLog - displayHighscore");
+		O7Logger.Log("AppLog - displayHighscore");
 		GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundMultiplyerIncrease();
 		highScoreAchievedObject.SetActive(value: true);
 		currentHighscoreObject.SetActive(value: false);
@@ -1095,10 +1096,10 @@ public class mainScript : MonoBehaviour
 
 	private void scoreUp()
 	{
-		NativeInterface.O7Logger.Log("AppLog - scoreUp currentDisplayedScore=" + currentDisplayedScore);
-		NativeInterface.O7Logger.Log("AppLog - scoreUp multipliedScore=" + multipliedScore);
-		NativeInterface.O7Logger.Log("AppLog - scoreUp gameReviewScoreUp=" + gameReviewScoreUp);
-		NativeInterface.O7Logger.Log("AppLog - scoreUp isHighscore=" + isHighscore);
+		O7Logger.Log("AppLog - scoreUp currentDisplayedScore=" + currentDisplayedScore);
+		O7Logger.Log("AppLog - scoreUp multipliedScore=" + multipliedScore);
+		O7Logger.Log("AppLog - scoreUp gameReviewScoreUp=" + gameReviewScoreUp);
+		O7Logger.Log("AppLog - scoreUp isHighscore=" + isHighscore);
 		if (currentDisplayedScore != multipliedScore && gameReviewScoreUp)
 		{
 			currentDisplayedScore += multiplyerAdditor;
@@ -1110,11 +1111,11 @@ public class mainScript : MonoBehaviour
 			StartCoroutine(scoreUpWait());
 			return;
 		}
-		NativeInterface.O7Logger.Log("AppLog - scoreUp DO END");
+		O7Logger.Log("AppLog - scoreUp DO END");
 		GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().stopSoundScoreUp();
 		if (isHighscore && gameReviewScoreUp)
 		{
-			NativeInterface.O7Logger.Log("AppLog -StartCoroutine(displayHighscore");
+			O7Logger.Log("AppLog -StartCoroutine(displayHighscore");
 			StartCoroutine(displayHighscore());
 		}
 	}
@@ -1387,7 +1388,7 @@ public class mainScript : MonoBehaviour
 
 	private void OnApplicationPause(bool pause)
 	{
-		NativeInterface.O7Logger.Log("AppLog - OnApplicationPause");
+		O7Logger.Log("AppLog - OnApplicationPause");
 		if (pause)
 		{
 			HandleGamePauseEvent();
@@ -1402,12 +1403,12 @@ public class mainScript : MonoBehaviour
 	{
 		if (gameState == GameState.Playing && pauseGameBtn.activeSelf)
 		{
-			NativeInterface.O7Logger.Log("AppLog - Pause game");
+			O7Logger.Log("AppLog - Pause game");
 			pauseGame();
 		}
 		else if (gameState == GameState.Playing && !pauseGameBtn.activeSelf)
 		{
-			NativeInterface.O7Logger.Log("AppLog - On pause -  Reload scene");
+			O7Logger.Log("AppLog - On pause -  Reload scene");
 			SceneManager.LoadScene("play");
 		}
 	}
@@ -1422,8 +1423,8 @@ public class mainScript : MonoBehaviour
 	{
 		gameReviewScoreUp = false;
 		LevelService.newLevelReached = false;
-		NativeInterface.O7Logger.Log("AppLog - StartPlaying gameReviewState=" + gameReviewState);
-		NativeInterface.O7Logger.Log("AppLog - StartPlaying gameReviewScoreUp=" + gameReviewScoreUp);
+		O7Logger.Log("AppLog - StartPlaying gameReviewState=" + gameReviewState);
+		O7Logger.Log("AppLog - StartPlaying gameReviewScoreUp=" + gameReviewScoreUp);
 		firstInitPlayer();
 		initLevel();
 		startFirstFloorFall();
@@ -1568,33 +1569,33 @@ public class mainScript : MonoBehaviour
 		{
 			if (moveSpeed > 0f)
 			{
-				greenFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentLeftBorder, currentZ, moveSleft: false, moveSpeed);
+				greenFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentLeftBorder, currentZ, fromLeft: false, moveSpeed);
 			}
 			else
 			{
-				greenFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentRightBodrer, currentZ, moveSleft: true, moveSpeed);
+				greenFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentRightBodrer, currentZ, fromLeft: true, moveSpeed);
 			}
 		}
 		else if (currentBgNumber == 2)
 		{
 			if (moveSpeed > 0f)
 			{
-				brownFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentLeftBorder, currentZ, moveSleft: false, moveSpeed);
+				brownFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentLeftBorder, currentZ, fromLeft: false, moveSpeed);
 			}
 			else
 			{
-				brownFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentRightBodrer, currentZ, moveSleft: true, moveSpeed);
+				brownFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentRightBodrer, currentZ, fromLeft: true, moveSpeed);
 			}
 		}
 		else if (currentBgNumber == 3)
 		{
 			if (moveSpeed > 0f)
 			{
-				grayFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentLeftBorder, currentZ, moveSleft: false, moveSpeed);
+				grayFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentLeftBorder, currentZ, fromLeft: false, moveSpeed);
 			}
 			else
 			{
-				grayFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentRightBodrer, currentZ, moveSleft: true, moveSpeed);
+				grayFloorMaker.GetComponent<CreateNewFloorsTest>().createFloors(floorSize, currentRightBodrer, currentZ, fromLeft: true, moveSpeed);
 			}
 		}
 		timesMovedUp++;
@@ -1671,8 +1672,8 @@ public class mainScript : MonoBehaviour
 			Journal.Save();
 		}
 		multipliedScore = score * characterMultiplyer;
-		NativeInterface.O7Logger.Log("AppLog - Score on gameOver score=" + score + " characterMultiplyer=" + characterMultiplyer);
-		NativeInterface.O7Logger.Log("AppLog - Score on gameOver multipliedScore=" + multipliedScore);
+		O7Logger.Log("AppLog - Score on gameOver score=" + score + " characterMultiplyer=" + characterMultiplyer);
+		O7Logger.Log("AppLog - Score on gameOver multipliedScore=" + multipliedScore);
 		if (!Journal.GetAchievement(25).completed && multipliedScore >= 100)
 		{
 			Journal.Increment(25, multipliedScore);
@@ -1699,7 +1700,7 @@ public class mainScript : MonoBehaviour
 		if (highScore > multipliedScore)
 		{
 			isHighscore = false;
-			NativeInterface.O7Logger.Log("AppLog - x-to-highscore multipliedScore=" + multipliedScore + " highScore=" + highScore);
+			O7Logger.Log("AppLog - x-to-highscore multipliedScore=" + multipliedScore + " highScore=" + highScore);
 			int pointsToHighScore = highScore - multipliedScore;
 			pointsToHighScore = Mathf.CeilToInt((float)pointsToHighScore / (float)characterMultiplyer);
 			xToNewHighScore.text = pointsToHighScore + " to new high score";
@@ -1816,7 +1817,7 @@ public class mainScript : MonoBehaviour
 			VideoNotAvailableTxtObject.SetActive(value: true);
 			adFreeTxtShaddow.effectColor = new Color(0.4609375f, 0.4609375f, 0.4609375f);
 			WatchVideoToReviveBtn.GetComponent<Button>().interactable = false;
-			NativeInterface.O7Logger.Log("AppLog - Video not loaded");
+			O7Logger.Log("AppLog - Video not loaded");
 		}
 	}
 
@@ -2045,7 +2046,7 @@ public class mainScript : MonoBehaviour
 
 	public void GainDiamondsFromAchievement(Achievement achievement)
 	{
-		NativeInterface.O7Logger.Log("GainDiamondsFromAchievement, achivement=" + achievement.title + " value= " + achievement.points);
+		O7Logger.Log("GainDiamondsFromAchievement, achivement=" + achievement.title + " value= " + achievement.points);
 		addDiamonds(achievement.points);
 	}
 
@@ -2096,20 +2097,20 @@ public class mainScript : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("firstPlayEverDone", 1);
 		gameReviewState = true;
-		NativeInterface.O7Logger.Log("AppLog - loadPlaySceneOnGameOver gameReviewState=" + gameReviewState);
-		NativeInterface.O7Logger.Log("AppLog - loadPlaySceneOnGameOver - isHighscore=" + isHighscore);
+		O7Logger.Log("AppLog - loadPlaySceneOnGameOver gameReviewState=" + gameReviewState);
+		O7Logger.Log("AppLog - loadPlaySceneOnGameOver - isHighscore=" + isHighscore);
 		if (isHighscore)
 		{
-			NativeInterface.O7Logger.Log("AppLog - loadPlaySceneOnGameOver(with highscore) - NOT SaveUserState() event");
+			O7Logger.Log("AppLog - loadPlaySceneOnGameOver(with highscore) - NOT SaveUserState() event");
 			O7VesselInterface.Application.OnGameplayEnded(multipliedScore);
 			userState.hS = multipliedScore;
 		}
 		else
 		{
-			NativeInterface.O7Logger.Log("AppLog - loadPlaySceneOnGameOver(noHighScore) - NOT SaveUserState() event");
+			O7Logger.Log("AppLog - loadPlaySceneOnGameOver(noHighScore) - NOT SaveUserState() event");
 			O7VesselInterface.Application.OnGameplayEnded(0L);
 		}
-		NativeInterface.O7Logger.Log("AppLog - loadPlaySceneOnGameOver - SaveUserState() event");
+		O7Logger.Log("AppLog - loadPlaySceneOnGameOver - SaveUserState() event");
 		O7VesselInterface.Application.SaveUserState(false);
 		SceneManager.LoadScene("play");
 	}
