@@ -42,13 +42,13 @@ public static class Build
             {
                 f.SetValue(c, go);
             }
-            else if (t == typeof(Transform))
+            else if (t.IsInstanceOfType(go.transform))
             {
                 f.SetValue(c, go.transform);
             }
             else
             {
-                f.SetValue(c, go.GetComponent(t) ?? go.AddComponent(t));
+                f.SetValue(c, go.AddComponent(t));
             }
         }
     }

@@ -46,6 +46,8 @@ public static class OtherScenes
         Build.Fill(timer);
         select.countDownObj = timer.gameObject;
         Build.Fill(select);
+        Into(select.watchBtn, select.watchBtnLabel, select.VideoNotAvailableTxtObject);
+        Into(select.multiplyerObject, select.multiplyer);
         Build.Obj("backBtn").AddComponent<backToMenu>();
     }
 
@@ -83,6 +85,10 @@ public static class OtherScenes
         wheel.WatchToDoubleBtn = Build.Obj("WatchToDoubleBtn", cam.transform);
         wheel.WatchToDoubleBtn.AddComponent<Button>();
         Build.Fill(wheel);
+        Into(wheel.actionPanel, wheel.coinsToBuySpin, wheel.videoAdButton, wheel.videoNotAvailable);
+        Into(wheel.RewardCoin, wheel.coinAmount);
+        Into(wheel.RewardChar, wheel.charImage, wheel.charName, wheel.charDescription, wheel.charSelectedButonTxt);
+        Into(wheel.rewardDialog, wheel.RewardCoin, wheel.RewardChar, wheel.CharSelected, wheel.WatchToDoubleBtn, wheel.adUnavailableTxtDouble);
         Build.Obj("spinButton", wheel.spinPanel.transform).AddComponent<wobble>();
         wheel.exitButton.AddComponent<backToMenu>();
 
@@ -105,6 +111,8 @@ public static class OtherScenes
         ShopScript shop = cam.AddComponent<ShopScript>();
         shop.coinTextObject = Diamonds();
         Build.Fill(shop);
+        Into(shop.coinsModal, shop.coinNumber);
+        Into(shop.contentPanel, shop.btnCoins100, shop.btnCoins500, shop.btnCoins2000, shop.coins100, shop.coins500, shop.coins2000);
         setAdsUI ads = cam.AddComponent<setAdsUI>();
         ads.scalingCanvas1 = Build.Obj("Canvas");
         ads.scalingCanvas1.AddComponent<CanvasScaler>();
@@ -150,6 +158,15 @@ public static class OtherScenes
         GameObject music = Build.Obj("music", null, "music");
         music.AddComponent<AudioSource>();
         Build.Fill(music.AddComponent<BackgroundMusicService>());
+    }
+
+    // Moves objects that Fill made under the panel that shows them, so they hide with it.
+    private static void Into(GameObject parent, params Object[] children)
+    {
+        foreach (Object child in children)
+        {
+            (child is GameObject go ? go.transform : ((Component)child).transform).SetParent(parent.transform, false);
+        }
     }
 
     private static GameObject Diamonds()

@@ -31,6 +31,7 @@ public class BackgroundMusicService : MonoBehaviour {
       // destroyed.
       if (objs.Length > 1) {
            Destroy(this.gameObject);  
+           return;
 	  }
       DontDestroyOnLoad(this.gameObject);
 		// A missing soundOn key counts as on, so music plays by default on the first launch.

@@ -152,6 +152,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>() => Tree().Where(g => g == this || g.activeInHierarchy)

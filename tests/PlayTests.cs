@@ -1,0 +1,185 @@
+// The play scene's jobs, played through the start's commands and the engine's frame loop.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("engine")]
+public class PlayTests
+{
+    public PlayTests()
+    {
+        TestGame.Fresh();
+        mainScript.gameReviewState = false;
+        Program.Register();
+    }
+
+    private static mainScript Main => Object.FindObjectOfType<mainScript>();
+
+    private static void Go(string command, float seconds = 0f)
+    {
+        Program.Execute(command, TextWriter.Null);
+        Engine.Run(seconds);
+    }
+
+    // Loads play at that level with those diamonds, and lets the run start.
+    private static void Play(int level, int diamonds = 0)
+    {
+        PlayerPrefs.SetInt("currentLevel", level);
+        PlayerPrefs.SetInt("maxLevel", level);
+        PlayerPrefs.SetInt("diamonds", diamonds);
+        Engine.Start();
+        Engine.Frame();
+        Go("click mainScript.beginPlayStarting", 0.2f);
+    }
+
+    // Taps as the character is about to run off the edge, so the row keeps its width.
+    private static void HopAtEdge()
+    {
+        float direction = System.Math.Sign(Main.moveSpeed);
+        while (direction * Main.playerObject.transform.position.x < 4.45f)
+        {
+            Engine.Frame();
+        }
+        Go("tap");
+    }
+
+    private static void Miss()
+    {
+        Engine.Run(4f);
+        Assert.Equal(mainScript.GameState.GameOver, Main.gameState);
+    }
+
+    [Fact]
+    public void StartingARunWalksTheCharacterToTheStartAndPlays()
+    {
+        Engine.Start();
+        Engine.Frame();
+        Assert.Equal(mainScript.GameState.MainMenu, Main.gameState);
+        Go("click mainScript.beginPlayStarting");
+        Assert.Equal(mainScript.GameState.Starting, Main.gameState);
+        Assert.False(Main.menu.activeSelf);
+        Engine.Run(0.2f);
+        Assert.Equal(mainScript.GameState.Playing, Main.gameState);
+        Assert.Null(GameObject.Find("MoveCharacter"));
+        Assert.Equal("Player(Clone)", Main.playerObject.name);
+        Assert.True(Main.gameInfoTop.activeSelf);
+    }
+
+    [Fact]
+    public void AHopScoresAndMovesTheRowUp()
+    {
+        Play(1);
+        Engine.Run(4.5f);
+        Assert.Equal("TAP NOW!", Main.tutorialTxt.text);
+        Go("tap");
+        Assert.Equal("1", Main.txtCurrentScore.text);
+        Assert.Equal(-4f, Main.playerObject.transform.position.z);
+        Assert.NotEmpty(GameObject.FindGameObjectsWithTag("solidFloor"));
+    }
+
+    [Fact]
+    public void AMissEndsInGameOverWithThePanelAndRevivePrice()
+    {
+        Play(2);
+        Miss();
+        Assert.True(Main.gameOverCanvas.activeSelf);
+        Assert.Equal("20", Main.contDiamonds.text);
+        Assert.True(Main.NotEnoughCoinsTxtObject.activeSelf);
+        Assert.False(Main.reviveWithCoinsButton.GetComponent<UnityEngine.UI.Button>().interactable);
+    }
+
+    [Fact]
+    public void ReviveWithEnoughDiamondsPaysAndPlaysOn()
+    {
+        Play(2, 100);
+        Miss();
+        Go("click mainScript.reviveWithDiamonds");
+        Assert.Equal(mainScript.GameState.Reviving, Main.gameState);
+        Assert.False(Main.gameOverCanvas.activeSelf);
+        Engine.Run(3.5f);
+        Assert.Equal(mainScript.GameState.Playing, Main.gameState);
+        // 100 - 20 for the revive + 10 for its achievement.
+        Assert.Equal(90, PlayerPrefs.GetInt("diamonds"));
+        Assert.Equal("90", Main.coinInfoInfoTop.GetComponent<DiamondsHandler>().diamondsText.text);
+    }
+
+    [Fact]
+    public void ReviveWithTooFewDiamondsDoesNothing()
+    {
+        Play(2, 5);
+        Miss();
+        Go("click mainScript.reviveWithDiamonds");
+        Assert.Equal(mainScript.GameState.GameOver, Main.gameState);
+        Assert.True(Main.gameOverCanvas.activeSelf);
+        Assert.Equal(5, PlayerPrefs.GetInt("diamonds"));
+    }
+
+    [Fact]
+    public void ReviveByVideoPlaysOn()
+    {
+        Play(2);
+        Miss();
+        Assert.True(Main.WatchVideoToReviveBtn.GetComponent<UnityEngine.UI.Button>().interactable);
+        Go("click mainScript.reviveWithVideoAd", 0.1f);
+        Assert.Equal(mainScript.GameState.Reviving, Main.gameState);
+        Engine.Run(3.5f);
+        Assert.Equal(mainScript.GameState.Playing, Main.gameState);
+        Assert.True(Main.playerObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheReviewAfterGameOverCountsTheMultipliedScoreUp()
+    {
+        PlayerPrefs.SetString("Owned-O7Duck", "owned");
+        Play(2);
+        Go("tap");
+        Miss();
+        int score = PlayerPrefs.GetInt("lastScore");
+        Assert.True(score > 0);
+        mainScript over = Main;
+        while (Main == over)
+        {
+            Engine.Frame();
+        }
+        Engine.Frame();
+        Assert.Equal(mainScript.GameState.MainMenu, Main.gameState);
+        Assert.True(Main.scorePanel.activeSelf);
+        Assert.Equal("x2", Main.multiplyer.text);
+        Assert.Equal(score.ToString(), Main.lastScoreText.text);
+        Engine.Run(2f);
+        Assert.Equal((2 * score).ToString(), Main.lastScoreText.text);
+        Assert.Equal(2 * score, PlayerPrefs.GetInt("highScore"));
+    }
+
+    [Fact]
+    public void FinishingALevelMovesToTheNextAndUnlocksIt()
+    {
+        Play(2);
+        for (int i = 0; i < 5; i++)
+        {
+            HopAtEdge();
+        }
+        Assert.Equal(mainScript.GameState.Playing, Main.gameState);
+        Assert.Equal("3", Main.txtLevelGame.text);
+        Assert.Equal(3, PlayerPrefs.GetInt("maxLevel"));
+    }
+
+    [Fact]
+    public void PickingALevelInTheGridReloadsPlayAtThatLevel()
+    {
+        PlayerPrefs.SetInt("maxLevel", 5);
+        Engine.Start();
+        Engine.Frame();
+        Go("click toggleLevels.PauseGame");
+        levelButonScript[] buttons = Object.FindObjectsOfType<levelButonScript>();
+        Assert.False(buttons.First(b => b.level.text == "6").button.interactable);
+        buttons.First(b => b.level.text == "4").button.onClick.Invoke();
+        Engine.Run(0.1f);
+        Assert.Equal("play", SceneManager.GetActiveScene().name);
+        Assert.Equal(mainScript.GameState.MainMenu, Main.gameState);
+        Assert.Equal("4", Main.txtLevelMainMenu.text);
+        Assert.Equal(4, PlayerPrefs.GetInt("currentLevel"));
+    }
+}
