@@ -10,6 +10,7 @@ public static class PlayScene
 {
     public static void Build()
     {
+        // The menu pose looks low enough that cameraMove waits; play turns it to rotateFrom and it follows.
         GameObject cam = Obj("Main Camera", null, "MainCamera");
         cam.transform.rotation = Quaternion.Euler(20f, 0f, 0f);
         mainScript main = Add<mainScript>(cam);
@@ -263,7 +264,6 @@ public static class PlayScene
         Add<changeFloorColorInfoBig>(main.floorPrefabClearBig);
 
         Fill(main);
-        Fill(ads);
     }
 
     private static Text Label(string name, Transform parent)
@@ -330,7 +330,7 @@ public static class PlayScene
 
     private static GameObject LevelButton(GameObject cam)
     {
-        GameObject button = Engine.Prefab("levelBtn");
+        GameObject button = Engine.Prefab("levelButton");
         button.tag = "myLevelBtn";
         Text label = Label("label", button.transform);
         Add<Shadow>(label.gameObject);

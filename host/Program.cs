@@ -48,12 +48,12 @@ public static class Program
                 Input.Touch(new Vector2(Screen.width / 2, 500f));
                 Engine.Frame();
                 break;
-            case "key":
-                Input.Press(Enum.Parse<KeyCode>(rest));
+            case "key" when Enum.TryParse(rest, out KeyCode key):
+                Input.Press(key);
                 Engine.Frame();
                 break;
-            case "wait":
-                Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+            case "wait" when float.TryParse(rest, CultureInfo.InvariantCulture, out float seconds):
+                Engine.Run(seconds);
                 break;
             case "click":
                 Click(rest);

@@ -93,7 +93,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game");
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "game");
 
         public static int targetFrameRate { get; set; } = -1;
 
