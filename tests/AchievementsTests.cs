@@ -14,10 +14,11 @@ public class AchievementsTests
     [Fact]
     public void AnAchievementIsGrantedOnceAtItsGoalAndPaysItsPoints()
     {
-        mainScript main = Engine.Prefab("cam").AddComponent<mainScript>();
+        Program.Register();
+        Engine.Start();
+        Engine.Frame();
         int grants = 0;
         AchievementEvents.AchievementGrant count = achievement => grants++;
-        AchievementEvents.OnAchievementGrant += main.GainDiamondsFromAchievement;
         AchievementEvents.OnAchievementGrant += count;
         try
         {
@@ -38,7 +39,6 @@ public class AchievementsTests
         }
         finally
         {
-            AchievementEvents.OnAchievementGrant -= main.GainDiamondsFromAchievement;
             AchievementEvents.OnAchievementGrant -= count;
         }
     }
