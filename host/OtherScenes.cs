@@ -92,9 +92,12 @@ public static class OtherScenes
         Build.Obj("spinButton", wheel.spinPanel.transform).AddComponent<wobble>();
         wheel.exitButton.AddComponent<backToMenu>();
 
+        // The arrow keys spin the wheel model; its own renderer shows the motion.
         GameObject model = Build.Obj("wheelModel");
         model.AddComponent<Rigidbody>();
-        model.AddComponent<ExampleWheelController>();
+        ExampleWheelController controller = model.AddComponent<ExampleWheelController>();
+        controller.acceleration = 100f;
+        controller.motionVectorRenderer = model.AddComponent<MeshRenderer>();
     }
 
     public static void HighscoresAndLeaderboards()
@@ -123,7 +126,9 @@ public static class OtherScenes
     public static void Menu()
     {
         Music();
+        // The camera looks down at the sweeping player as play's does, steep enough for cameraMove2 to follow.
         GameObject cam = Camera();
+        cam.transform.rotation = Quaternion.Euler(48f, 0f, 0f);
         menuScript menu = cam.AddComponent<menuScript>();
         menu.playerObject = Build.Obj("Player");
         Build.Fill(menu);

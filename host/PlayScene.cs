@@ -131,7 +131,8 @@ public static class PlayScene
         Fill(Add<Settings>(Obj("settings", menu)));
         GameObject logo = Obj("logo", menu);
         Add<Image>(logo);
-        Add<ImageLoader>(logo).imageAsset = new TextAsset(new byte[0]);
+        // The logo's art: a blank 1x1 PNG.
+        Add<ImageLoader>(logo).imageAsset = new TextAsset(System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII="));
 
         Transform score = Obj("scorePanel", menu).transform;
         main.scorePanel = score.gameObject;

@@ -104,7 +104,7 @@ public static class Program
         try
         {
             method.Invoke(component, method.GetParameters()
-                .Select(p => Convert.ChangeType(parts[1], p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
+                .Select(p => parts.Length < 2 && p.HasDefaultValue ? p.DefaultValue : Convert.ChangeType(parts[1], p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
         }
         catch (Exception ex)
         {

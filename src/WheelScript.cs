@@ -772,6 +772,8 @@ public class WheelScript : MonoBehaviour {
 
 			PlayerPrefs.SetInt ("firstSpinEverDone", 1);
 
+			firstSpinEver = false;
+
 		} else {
 
 			int randomRoll = UnityEngine.Random.Range (0, 101);

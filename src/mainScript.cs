@@ -564,7 +564,8 @@ public class mainScript : MonoBehaviour
 				{
 					O7Logger.Log("AppLog - Reset all player settings");
 					PlayerPrefs.DeleteAll();
-					userState = new TcUserState();
+					JsonUtility.FromJsonOverwrite(JsonUtility.ToJson(new TcUserState()), userState);
+					DiamondsHandler.initDiamonds();
 					O7Logger.Log("AppLog - reset all player settings - SaveUserState() event");
 					O7VesselInterface.Application.SaveUserState(false);
 					SceneManager.LoadScene("play");
@@ -1853,8 +1854,6 @@ public class mainScript : MonoBehaviour
 		curSize = size;
 		float sizeLoss = prevSize - curSize;
 		prevSize = curSize;
-		perfectTapSize = 0.15f;
-		greatTapSize = 0.3f;
 		if (currentLevel.level == 1 && levelStepCounter < 4)
 		{
 			addLevelAdaptedScore(1);

@@ -7,7 +7,7 @@ public class textFadeIn : MonoBehaviour {
 
     private float countdown;
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
         StartCoroutine(FadeTextToFullAlpha(0.2f, gameObject.GetComponent<Text>()));
         countdown = 60;
 

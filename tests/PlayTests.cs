@@ -1,9 +1,9 @@
 // The play scene's jobs, played through the start's commands and the engine's frame loop.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static TestGame;
 
 [Collection("engine")]
 public class PlayTests
@@ -13,36 +13,6 @@ public class PlayTests
         TestGame.Fresh();
         mainScript.gameReviewState = false;
         Program.Register();
-    }
-
-    private static mainScript Main => Object.FindObjectOfType<mainScript>();
-
-    private static void Go(string command, float seconds = 0f)
-    {
-        Program.Execute(command, TextWriter.Null);
-        Engine.Run(seconds);
-    }
-
-    // Loads play at that level with those diamonds, and lets the run start.
-    private static void Play(int level, int diamonds = 0)
-    {
-        PlayerPrefs.SetInt("currentLevel", level);
-        PlayerPrefs.SetInt("maxLevel", level);
-        PlayerPrefs.SetInt("diamonds", diamonds);
-        Engine.Start();
-        Engine.Frame();
-        Go("click mainScript.beginPlayStarting", 0.2f);
-    }
-
-    // Taps as the character is about to run off the edge, so the row keeps its width.
-    private static void HopAtEdge()
-    {
-        float direction = System.Math.Sign(Main.moveSpeed);
-        while (direction * Main.playerObject.transform.position.x < 4.45f)
-        {
-            Engine.Frame();
-        }
-        Go("tap");
     }
 
     private static void Miss()

@@ -15,9 +15,12 @@ namespace Outfit7.Sdk.NativeInterface
             this.native = native;
         }
 
+        // Whether a rewarded video has loaded; one has unless the network lets none through.
+        public bool RewardedVideoLoaded { get; set; } = true;
+
         public bool IsRewardedVideoLoaded()
         {
-            return true;
+            return RewardedVideoLoaded;
         }
 
         // The video plays and closes with its reward.
