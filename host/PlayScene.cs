@@ -27,8 +27,8 @@ public static class PlayScene
         // Backgrounds: three sets of four layers; set 1 shows until the level picks another.
         GameObject background = Obj("Background", Obj("BackgroundCanvas").transform);
         BackgroundChange change = Add<BackgroundChange>(background);
-        GameObject[,] layers = new GameObject[3, 4];
         string[] layerNames = { "Base", "Top", "Mid", "Bottom" };
+        string[] cameraLayers = { "bg", "topBg", "midBg", "lowBg" };
         for (int set = 0; set < 3; set++)
         {
             for (int layer = 0; layer < 4; layer++)
@@ -37,24 +37,12 @@ public static class PlayScene
                 Add<Image>(go);
                 Add<fadeScript>(go);
                 go.SetActive(set == 0);
-                layers[set, layer] = go;
                 typeof(BackgroundChange).GetField(go.name).SetValue(change, go);
+                typeof(cameraMove).GetField(cameraLayers[layer] + (set + 1)).SetValue(camMove, go);
             }
         }
         main.background = background;
         camMove.MainCamera = cam;
-        camMove.bg1 = layers[0, 0];
-        camMove.topBg1 = layers[0, 1];
-        camMove.midBg1 = layers[0, 2];
-        camMove.lowBg1 = layers[0, 3];
-        camMove.bg2 = layers[1, 0];
-        camMove.topBg2 = layers[1, 1];
-        camMove.midBg2 = layers[1, 2];
-        camMove.lowBg2 = layers[1, 3];
-        camMove.bg3 = layers[2, 0];
-        camMove.topBg3 = layers[2, 1];
-        camMove.midBg3 = layers[2, 2];
-        camMove.lowBg3 = layers[2, 3];
         camMove.rotateFrom = Obj("rotateFrom").transform;
         camMove.rotateFrom.rotation = Quaternion.Euler(48f, 0f, 0f);
         camMove.rotateToEnd = Obj("rotateToEnd").transform;
