@@ -68,7 +68,7 @@ public class helpScript : MonoBehaviour {
         O7Logger.Log("AppLog - GOTO - Play");
         GameObject mb = GameObject.FindGameObjectWithTag("music");
         mb.GetComponent<BackgroundMusicService>().playSoundButton();
-        SceneManager.LoadScene("play", LoadSceneMode.Single);
+        SceneManager.LoadScene("Play", LoadSceneMode.Single);
     }
 
 

@@ -22,9 +22,9 @@ namespace UnityEngine
         public void Play(string stateName) => state = stateName;
     }
 
-    public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+    public enum RigidbodyConstraints { None }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Acceleration, Impulse }
 
     public class Rigidbody : Component
     {
@@ -111,9 +111,9 @@ namespace UnityEngine
         public float GetFloat(int nameID) => floats.TryGetValue(nameID, out float value) ? value : 0f;
     }
 
-    public enum TextureFormat { RGBA32, RGBAFloat }
+    public enum TextureFormat { RGBAFloat }
 
-    public enum FilterMode { Point, Bilinear }
+    public enum FilterMode { Point }
 
     public class Texture2D : Object
     {

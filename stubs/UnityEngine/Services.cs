@@ -35,7 +35,7 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
@@ -44,7 +44,7 @@ namespace UnityEngine
         public Vector2 position { get; set; }
     }
 
-    public enum KeyCode { None, Escape, Q, L, P, S, R, UpArrow, DownArrow }
+    public enum KeyCode { Escape, Q, L, P, S, R, UpArrow, DownArrow }
 
     public static class Input
     {
@@ -174,8 +174,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.Error.WriteLine(message);
-
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
     }
 }
