@@ -28,7 +28,7 @@ public static class OtherScenes
             Transform box = Build.Obj(characterService.characterNames[i], rect.content).transform;
             bigger.characters[i] = Build.Obj("image", box);
             Transform label = Build.Obj("name", box).transform;
-            Build.Obj("text", label);
+            Build.Obj("text", label).AddComponent<Text>().text = characterService.displayNames[i];
             Build.Obj("multiplyer", label);
             Build.Obj("description", box).AddComponent<Text>();
         }
@@ -49,6 +49,7 @@ public static class OtherScenes
         Into(select.watchBtn, select.watchBtnLabel, select.VideoNotAvailableTxtObject);
         Into(select.multiplyerObject, select.multiplyer);
         Build.Obj("backBtn").AddComponent<backToMenu>();
+        cam.AddComponent<helpScript>();
     }
 
     public static void Reward()
@@ -84,6 +85,7 @@ public static class OtherScenes
         wheel.videoAdButton.AddComponent<Button>();
         wheel.WatchToDoubleBtn = Build.Obj("WatchToDoubleBtn", cam.transform);
         wheel.WatchToDoubleBtn.AddComponent<Button>();
+        wheel.WatchToDoubleBtn.SetActive(false);
         Build.Fill(wheel);
         Into(wheel.actionPanel, wheel.coinsToBuySpin, wheel.videoAdButton, wheel.videoNotAvailable);
         Into(wheel.RewardCoin, wheel.coinAmount);
@@ -91,6 +93,7 @@ public static class OtherScenes
         Into(wheel.rewardDialog, wheel.RewardCoin, wheel.RewardChar, wheel.CharSelected, wheel.WatchToDoubleBtn, wheel.adUnavailableTxtDouble);
         Build.Obj("spinButton", wheel.spinPanel.transform).AddComponent<wobble>();
         wheel.exitButton.AddComponent<backToMenu>();
+        cam.AddComponent<helpScript>();
 
         // The arrow keys spin the wheel model; its own renderer shows the motion.
         GameObject model = Build.Obj("wheelModel");

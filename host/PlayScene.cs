@@ -125,12 +125,12 @@ public static class PlayScene
         Transform score = Obj("scorePanel", menu).transform;
         main.scorePanel = score.gameObject;
         main.lastScoreText = Label("lastScoreText", score);
-        main.highScoreText = Label("highScoreText", score);
         main.multiplyerObject = Obj("multiplyerObject", score);
         main.multiplyer = Label("multiplyer", main.multiplyerObject.transform);
         main.highScoreAchievedObject = Obj("highScoreAchievedObject", score);
         Add<stampEffect>(main.highScoreAchievedObject);
         main.currentHighscoreObject = Obj("currentHighscoreObject", score);
+        main.highScoreText = Label("highScoreText", main.currentHighscoreObject.transform);
         main.highScoreAchievedText = Obj("highScoreAchievedText", score);
         main.highScoreAchievedCrown = Obj("highScoreAchievedCrown", score);
 
@@ -144,6 +144,7 @@ public static class PlayScene
         main.objCurrentScore = Obj("objCurrentScore", content);
         main.txtCurrentScore = Label("txtCurrentScore", main.objCurrentScore.transform);
         main.pauseGameBtn = Obj("pauseGameBtn", content);
+        main.pauseGameBtn.SetActive(false);
         main.pausedGamePanel = Obj("pausedGamePanel", content);
         main.resumingGamePanel = Obj("resumingGamePanel", content);
         main.pauseCountDownTxt = Label("pauseCountDownTxt", main.resumingGamePanel.transform);
@@ -168,11 +169,6 @@ public static class PlayScene
         main.gameOverFillerObject = Obj("gameOverFillerObject", over);
         ((RectTransform)main.gameOverFillerObject.transform).sizeDelta = new Vector2(800f, 40f);
         Add<gameOverLoader>(main.gameOverFillerObject).mainCameraObject = cam;
-        GameObject timer = Obj("timerBar", over);
-        Add<Image>(timer);
-        TimerScript timerScript = Add<TimerScript>(timer);
-        timerScript.mainCameraObject = cam;
-        timerScript.maxTime = 4f;
 
         // The level panel: a scroll view over the grid that createBtns fills with level buttons.
         GameObject panel = Obj("panelLevels", content);
@@ -197,8 +193,8 @@ public static class PlayScene
         main.tutorialObj = Obj("tutorialObj", main.inGameCanvasTextsWrapper.transform);
         Add<tutorialPulsating>(main.tutorialObj);
         main.tutorialTxt = Label("tutorialTxt", main.tutorialObj.transform);
-        main.perfectGameObject = Add<textFadeIn>(Label("perfectGameObject", main.inGameCanvasTextsWrapper.transform).gameObject).gameObject;
-        main.greatGameObject = Add<textFadeIn>(Label("greatGameObject", main.inGameCanvasTextsWrapper.transform).gameObject).gameObject;
+        main.perfectGameObject = Add<textFadeIn>(Label("perfectGameObject", main.inGameCanvasTextsWrapper.transform, "PERFECT!").gameObject).gameObject;
+        main.greatGameObject = Add<textFadeIn>(Label("greatGameObject", main.inGameCanvasTextsWrapper.transform, "GREAT!").gameObject).gameObject;
 
         // The achievements canvas: the list panel, its close button, and the granted popup.
         GameObject journal = Obj("JournalCanvas");
@@ -255,9 +251,11 @@ public static class PlayScene
         Fill(main);
     }
 
-    private static Text Label(string name, Transform parent)
+    private static Text Label(string name, Transform parent, string text = "")
     {
-        return Add<Text>(Obj(name, parent));
+        Text label = Add<Text>(Obj(name, parent));
+        label.text = text;
+        return label;
     }
 
     private static GameObject Coins(string name, Transform parent)

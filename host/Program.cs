@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Outfit7.Sdk.NativeInterface;
 using Outfit7.Util;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -35,9 +36,10 @@ public static class Program
         Engine.AddScene("JurnalAchievements", OtherScenes.JurnalAchievements);
     }
 
-    // One command; what show prints goes to output.
+    // One command; what show prints goes to output. A newly loaded scene's Start calls run first.
     public static void Execute(string line, TextWriter output)
     {
+        Engine.StartPending();
         string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
         switch (words.FirstOrDefault())
@@ -59,6 +61,10 @@ public static class Program
                 Click(rest);
                 Engine.Frame();
                 break;
+            case "press":
+                Press(rest);
+                Engine.Frame();
+                break;
             case "scroll":
                 string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 ScrollRect scroll = UnityEngine.Object.FindObjectOfType<ScrollRect>();
@@ -69,8 +75,22 @@ public static class Program
                 Engine.Frame();
                 break;
             case "debug":
-                DebugMenu.Press(rest);
+                if (!DebugMenu.Press(rest))
+                {
+                    Console.Error.WriteLine("no debug button " + rest);
+                }
                 Engine.Frame();
+                break;
+            case "settings" when rest is "music on" or "music off" or "sfx on" or "sfx off":
+                ApplicationInterface sdk = mainScript.O7VesselInterface.Application;
+                if (rest.StartsWith("music"))
+                {
+                    sdk.MusicEnabled = rest.EndsWith("on");
+                }
+                else
+                {
+                    sdk.SfxEnabled = rest.EndsWith("on");
+                }
                 break;
             case "away":
                 Engine.Focus(false);
@@ -109,6 +129,25 @@ public static class Program
         catch (Exception ex)
         {
             Debug.LogError(parts[0] + ": " + (ex.InnerException ?? ex));
+        }
+    }
+
+    // press LABEL: taps the first active button whose object's name, or a text on it or under it, is LABEL.
+    private static void Press(string label)
+    {
+        Button button = UnityEngine.Object.FindObjectsOfType<Button>()
+            .FirstOrDefault(b => b.name == label || b.gameObject.GetComponentsInChildren<Text>().Any(t => t.text == label));
+        if (button == null)
+        {
+            Console.Error.WriteLine("no active button " + label);
+        }
+        else if (!button.interactable)
+        {
+            Console.Error.WriteLine("button " + label + " is not interactable");
+        }
+        else
+        {
+            button.onClick.Invoke();
         }
     }
 

@@ -1850,7 +1850,7 @@ public class mainScript : MonoBehaviour
 
 	public void checkTapQuality()
 	{
-		float size = Mathf.Abs(currentLeftBorder) + Mathf.Abs(currentRightBodrer);
+		float size = currentRightBodrer - currentLeftBorder;
 		curSize = size;
 		float sizeLoss = prevSize - curSize;
 		prevSize = curSize;

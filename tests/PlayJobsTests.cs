@@ -184,6 +184,7 @@ public class PlayJobsTests
     public void PauseAndLosingFocusStopTheRunAndResumeCountsThreeTwoOne()
     {
         Play(2);
+        Assert.True(Main.pauseGameBtn.activeSelf);
         Go("click mainScript.pauseGame", 1f);
         Assert.True(Main.pausedGamePanel.activeSelf);
         float x = Main.playerObject.transform.position.x;
@@ -244,7 +245,7 @@ public class PlayJobsTests
         Play(2);
         Assert.Equal(new[] { skin }, Main.playerObject.GetComponentsInChildren<Animator>().Select(a => a.name));
         HopAtEdge(4.33f);
-        Assert.NotNull(GameObject.Find(tap));
+        Assert.Equal(tap == "perfectGameObject" ? "PERFECT!" : "GREAT!", GameObject.Find(tap).GetComponent<Text>().text);
         Engine.Run(4f);
         Assert.Equal(price, Main.contDiamonds.text);
     }
@@ -289,6 +290,8 @@ public class PlayJobsTests
         Assert.Equal("+5", popup.pointsText.text);
         Assert.True(popup.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(5, DiamondsHandler.diamonds);
+        Go("press popupPanel");
+        Assert.True(list.gameObject.activeSelf);
         Engine.Run(3f);
         Assert.False(popup.popupPanel.activeSelf);
     }
@@ -302,14 +305,18 @@ public class PlayJobsTests
         Go("click Settings.SetSoundEffects 0");
         Assert.True(settings.soundOffImg.activeSelf && !settings.soundOnImg.activeSelf);
         Assert.True(settings.soundEffectsOffImg.activeSelf && !settings.soundEffectsOnImg.activeSelf);
-        mainScript.O7VesselInterface.Application.MusicEnabled = false;
-        mainScript.O7VesselInterface.Application.SfxEnabled = true;
+        Go("settings music off");
+        Assert.True(Music.GetComponent<AudioSource>().isPlaying);
         mainScript before = Main;
         Go("click mainScript.GoToSettings", 0.1f);
         Assert.NotSame(before, Main);
         Assert.False(Music.GetComponent<AudioSource>().isPlaying);
         settings = Object.FindObjectOfType<Settings>();
         Assert.True(settings.soundOffImg.activeSelf && settings.soundEffectsOnImg.activeSelf);
+        Restart();
+        Program.Register();
+        Menu();
+        Assert.False(Music.GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]
@@ -338,6 +345,21 @@ public class PlayJobsTests
         Assert.True(GameObject.Find("firstFloor0").GetComponent<FloorColorScript>().grayFloor.activeSelf);
         Assert.True(Object.FindObjectOfType<BackgroundChange>().bacgroundBase3.activeSelf);
         Assert.Equal("300", Main.coinInfoMainMenu.GetComponent<DiamondsHandler>().diamondsText.text);
+    }
+
+    [Fact]
+    public void AStartAfterAMidRunQuitKeepsTheDiamondsEarnedSinceTheLastSave()
+    {
+        Play(2);
+        mainScript over = Main;
+        Until(() => Main != over);
+        Go("debug +1000 coins(refresh menu only)");
+        Go("click mainScript.beginPlayStarting", 0.5f);
+        Restart();
+        Program.Register();
+        Menu();
+        Engine.Frame();
+        Assert.Equal("1000", Main.coinInfoMainMenu.GetComponent<DiamondsHandler>().diamondsText.text);
     }
 
     [Fact]
@@ -447,18 +469,21 @@ public class PlayJobsTests
     }
 
     [Fact]
-    public void AfterAFallTheTimerBarEmptiesAndTheReviewStampsTheHighScore()
+    public void AfterAFallTheBarEmptiesOnceAndTheReviewStampsTheNewHighScore()
     {
         Play(2);
         HopAtEdge();
         Until(() => Main.gameOverCanvas.activeSelf);
         Engine.Run(2f);
-        Assert.InRange(GameObject.Find("timerBar").GetComponent<Image>().fillAmount, 0.4f, 0.6f);
+        Assert.InRange(((RectTransform)Main.gameOverFillerObject.transform).sizeDelta.x, 350f, 450f);
         mainScript over = Main;
-        Until(() => Main != over);
+        string printed = Printed("wait 2.5");
+        Assert.Single(printed.Split('\n'), line => line.StartsWith("SDK - OnGameplayEnded"));
+        Assert.NotSame(over, Main);
         GameObject stamp = Main.highScoreAchievedObject;
         Engine.Frame();
         Until(() => stamp.activeSelf);
+        Assert.False(Main.highScoreText.gameObject.activeInHierarchy);
         Engine.Frame();
         Assert.True(stamp.transform.localScale.x > 3f);
         Engine.Run(0.3f);

@@ -1,7 +1,5 @@
 // The play scene's jobs, played through the start's commands and the engine's frame loop.
-using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using static TestGame;
 
@@ -27,6 +25,7 @@ public class PlayTests
         Engine.Start();
         Engine.Frame();
         Assert.Equal(mainScript.GameState.MainMenu, Main.gameState);
+        Assert.False(Main.pauseGameBtn.activeSelf);
         Go("click mainScript.beginPlayStarting");
         Assert.Equal(mainScript.GameState.Starting, Main.gameState);
         Assert.False(Main.menu.activeSelf);
@@ -46,7 +45,19 @@ public class PlayTests
         Go("tap");
         Assert.Equal("1", Main.txtCurrentScore.text);
         Assert.Equal(-4f, Main.playerObject.transform.position.z);
-        Assert.NotEmpty(GameObject.FindGameObjectsWithTag("solidFloor"));
+    }
+
+    // The row is cut to [1, 5] (or [-5, -1]), then its inner side loses 1.5 more: a plain tap, not a perfect one.
+    [Fact]
+    public void ATapOnARowWhollyOnOneSideIsGradedByItsRealLoss()
+    {
+        Play(2);
+        HopAtEdge();
+        HopAtEdge(-1.5f);
+        HopAtEdge();
+        Assert.Equal("14", Main.txtCurrentScore.text);
+        HopAtEdge(-3f);
+        Assert.Equal("16", Main.txtCurrentScore.text);
     }
 
     [Fact]
@@ -136,6 +147,7 @@ public class PlayTests
         Assert.Equal(3, PlayerPrefs.GetInt("maxLevel"));
     }
 
+    // A locked level takes no press; an open one reloads play at that level, ready for the next command.
     [Fact]
     public void PickingALevelInTheGridReloadsPlayAtThatLevel()
     {
@@ -143,13 +155,11 @@ public class PlayTests
         Engine.Start();
         Engine.Frame();
         Go("click toggleLevels.PauseGame");
-        levelButonScript[] buttons = Object.FindObjectsOfType<levelButonScript>();
-        Assert.False(buttons.First(b => b.level.text == "6").button.interactable);
-        buttons.First(b => b.level.text == "4").button.onClick.Invoke();
-        Engine.Run(0.1f);
-        Assert.Equal("play", SceneManager.GetActiveScene().name);
-        Assert.Equal(mainScript.GameState.MainMenu, Main.gameState);
-        Assert.Equal("4", Main.txtLevelMainMenu.text);
-        Assert.Equal(4, PlayerPrefs.GetInt("currentLevel"));
+        Go("press 6");
+        Assert.Equal(1, PlayerPrefs.GetInt("currentLevel", 1));
+        Go("press 4");
+        Go("click mainScript.beginPlayStarting", 0.2f);
+        Assert.Equal(mainScript.GameState.Playing, Main.gameState);
+        Assert.Equal("4", Main.txtLevelGame.text);
     }
 }

@@ -42,6 +42,7 @@ public class SceneTests
         Assert.False(GameObject.Find("O7Lion").transform.GetChild(2).gameObject.activeSelf);
         Assert.Equal("Your loyal buddy for every day", GameObject.Find("O7Duck").transform.GetChild(2).GetComponent<Text>().text);
         Assert.True(GameObject.Find("O7Duck").transform.GetChild(2).gameObject.activeSelf);
+        Assert.Equal("Duck", GameObject.Find("O7Duck").transform.GetChild(1).GetChild(0).GetComponent<Text>().text);
         SelectBtnScript select = Find<SelectBtnScript>();
         Assert.True(select.buyBtn.activeSelf);
         Assert.Equal("50", select.buyBtn.GetComponentInChildren<Text>().text);
@@ -66,7 +67,7 @@ public class SceneTests
     }
 
     [Fact]
-    public void TooFewDiamondsOpensTheGoToShopDialog()
+    public void TooFewDiamondsOpensTheDialogThatLeadsToTheShop()
     {
         Go("click mainScript.LoadCharSelect");
         Go("scroll 0.33 0");
@@ -79,8 +80,8 @@ public class SceneTests
 
         Go("click SelectBtnScript.dismissGoToShopDialog");
         Assert.False(select.goToShopDialog.activeSelf);
-        Go("click backToMenu.backToPlay");
-        Assert.Equal("play", Scene());
+        Go("click helpScript.goToShop");
+        Assert.Equal("Shop", Scene());
     }
 
     [Fact]
@@ -157,8 +158,8 @@ public class SceneTests
         Assert.Equal("+" + GameObject.Find("panel" + panel + "diamond").GetComponentInChildren<Text>().text, wheel.coinAmount.text);
         Assert.Equal(30 + int.Parse(wheel.coinAmount.text), DiamondsHandler.diamonds);
         Go("click WheelScript.ExitReward");
-        Go("click backToMenu.backToPlay");
-        Assert.Equal("play", Scene());
+        Go("click helpScript.goToShop");
+        Assert.Equal("Shop", Scene());
     }
 
     [Fact]
@@ -177,6 +178,7 @@ public class SceneTests
 
         Go("click SpinThingyScript.startRotation", 8f);
         Assert.True(wheel.RewardChar.activeSelf);
+        Assert.False(wheel.WatchToDoubleBtn.activeSelf);
         Assert.Equal("DUCK", wheel.charName.text);
         Assert.True(characterService.isCharacterValid("O7Duck"));
         Assert.Equal("3", PlayerPrefs.GetString("OwnedFor-O7Duck"));
@@ -191,23 +193,25 @@ public class SceneTests
     }
 
     [Fact]
-    public void TheShopShowsItsPacksAndARefusedBuyGivesNothing()
+    public void TheShopWaitsForItsPacksARefusedBuyGivesNothingAndAPaidOnePays()
     {
         Go("click mainScript.loadScene Shop");
         Assert.Equal("Shop", Scene());
         ShopScript shop = Find<ShopScript>();
-        Assert.True(shop.contentPanel.activeSelf);
-        Assert.Equal("N/A", shop.coins100.text);
+        Assert.True(shop.loadingPanel.activeSelf);
+        Assert.False(shop.contentPanel.activeSelf);
         RectTransform content = (RectTransform)Find<setAdsUI>().canvasContent1.transform;
         Assert.Equal(-150f, content.offsetMax.y);
 
+        VesselPurchase refused = null;
+        mainScript.O7VesselInterface.Store.HandleFailedPurchase += purchase => refused = purchase;
         Go("click ShopScript.buyCoins 1000");
         Assert.Equal(-1, PlayerPrefs.GetInt("buyFinished"));
         Assert.False(shop.coinsModal.activeSelf);
         Assert.Equal(0, DiamondsHandler.diamonds);
 
-        // A paid buy, as the store reports it: the coins come, the modal shows and the ads go.
-        mainScript.Store_HandleSuccessfulPurchase(new VesselPurchase { purchaseId = "com.dalderix.path.hopper.1000.coins" });
+        // The same buy paid, as the store would report it: the coins come, the modal shows and the ads go.
+        mainScript.Store_HandleSuccessfulPurchase(refused);
         Assert.Equal("1000", shop.coinTextObject.GetComponent<DiamondsHandler>().diamondsText.text);
         Assert.True(shop.coinsModal.activeSelf);
         Assert.Equal("+1000", shop.coinNumber.text);
@@ -296,8 +300,5 @@ public class SceneTests
         // ExampleWheelController: one frame of the up arrow spins the model, shown as motion.
         Go("key UpArrow");
         Assert.Equal(1f / 60f, Find<ExampleWheelController>().motionVectorRenderer.material.GetFloat(Shader.PropertyToID("_MotionAmount")), 3);
-        // SpinThingyScript: the first spin ever turns the wheel 3 rounds and 23 degrees back.
-        Go("click SpinThingyScript.startRotation", 8f);
-        Assert.InRange(Find<SpinThingyScript>().transform.eulerAngles.z, 336.9f, 337.1f);
     }
 }

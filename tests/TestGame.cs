@@ -10,9 +10,15 @@ public static class TestGame
     // A new empty save folder, no preferences, no objects, a user state as the game starts with.
     public static void Fresh()
     {
-        Engine.Reset();
+        Restart();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
         PlayerPrefs.DeleteAll();
+    }
+
+    // The program quits and starts again on the same save folder: no objects, the game's state as it starts.
+    public static void Restart()
+    {
+        Engine.Reset();
         mainScript.userState = new TcUserState();
         DiamondsHandler.diamonds = 0;
     }

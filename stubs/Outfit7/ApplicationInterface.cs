@@ -9,16 +9,32 @@ namespace Outfit7.Sdk.NativeInterface
     public class ApplicationInterface
     {
         internal const string UserStateFile = "userstate.json";
+        private const string SwitchesFile = "settings.json";
 
         private readonly NativeInterface native;
         private readonly UserState userState;
+        private readonly Switches switches = new Switches();
 
-        // The SDK's own settings switches, which its settings menu changes.
-        public bool MusicEnabled { get; set; } = true;
-        public bool SfxEnabled { get; set; } = true;
+        // The SDK's own settings switches, which its settings screen changes; kept in the data folder.
+        public bool MusicEnabled
+        {
+            get => switches.music;
+            set
+            {
+                switches.music = value;
+                SaveSwitches();
+            }
+        }
 
-        // Empty, as on a screen with no cut-out.
-        public string DisplayObstructionsInfo { get; set; } = string.Empty;
+        public bool SfxEnabled
+        {
+            get => switches.sfx;
+            set
+            {
+                switches.sfx = value;
+                SaveSwitches();
+            }
+        }
 
         public event Action OnSettingsMenuClosed;
 
@@ -26,6 +42,16 @@ namespace Outfit7.Sdk.NativeInterface
         {
             this.native = native;
             this.userState = userState;
+            string path = NativeInterface.DataPath(SwitchesFile);
+            if (File.Exists(path))
+            {
+                JsonUtility.FromJsonOverwrite(File.ReadAllText(path), switches);
+            }
+        }
+
+        private void SaveSwitches()
+        {
+            File.WriteAllText(NativeInterface.DataPath(SwitchesFile), JsonUtility.ToJson(switches));
         }
 
         public void SaveUserState(bool important)
@@ -64,9 +90,16 @@ namespace Outfit7.Sdk.NativeInterface
             O7Logger.Log("SDK - OnGameplayEnded score=" + score);
         }
 
+        // Empty, as on a screen with no cut-out.
         public string GetDisplayObstructionsInfoInPixels()
         {
-            return DisplayObstructionsInfo;
+            return string.Empty;
+        }
+
+        private class Switches
+        {
+            public bool music = true;
+            public bool sfx = true;
         }
     }
 }

@@ -34,16 +34,22 @@ namespace Outfit7.Sdk.NativeInterface
             native.Banner = new BannerInterface();
             native.News = new NewsInterface(native);
 
-            // The cloud restore: a user state saved by an earlier run comes back on the next frame.
+            // The cloud restore, on a new install only (the stand-in's first start in this data folder):
+            // a user state saved there comes back on the next frame.
+            string installed = DataPath("installed");
             string path = DataPath(ApplicationInterface.UserStateFile);
-            if (File.Exists(path))
+            if (!File.Exists(installed))
             {
-                string json = File.ReadAllText(path);
-                native.NextFrame(delegate
+                File.WriteAllText(installed, string.Empty);
+                if (File.Exists(path))
                 {
-                    JsonUtility.FromJsonOverwrite(json, userState);
-                    onUserStateChanged();
-                });
+                    string json = File.ReadAllText(path);
+                    native.NextFrame(delegate
+                    {
+                        JsonUtility.FromJsonOverwrite(json, userState);
+                        onUserStateChanged();
+                    });
+                }
             }
             native.Store.ListPurchases();
             return native;

@@ -4,16 +4,9 @@ using System;
 
 namespace Outfit7.Sdk.NativeInterface
 {
-    // There is no store to ask: the packs come without a price and every buy fails unpaid.
+    // There is no store to ask: it knows no catalogue, and every buy fails unpaid.
     public class StoreInterface
     {
-        private static readonly string[] coinPacks =
-        {
-            "com.dalderix.path.hopper.1000.coins",
-            "com.dalderix.path.hopper.2500.coins",
-            "com.dalderix.path.hopper.8000.coins"
-        };
-
         private readonly NativeInterface native;
 
         public event Action<VesselPurchaseList> PurchasesReady;
@@ -37,12 +30,7 @@ namespace Outfit7.Sdk.NativeInterface
 
         internal void ListPurchases()
         {
-            VesselPurchase[] purchases = new VesselPurchase[coinPacks.Length];
-            for (int i = 0; i < coinPacks.Length; i++)
-            {
-                purchases[i] = new VesselPurchase { purchaseId = coinPacks[i] };
-            }
-            native.NextFrame(delegate { PurchasesReady?.Invoke(new VesselPurchaseList { purchases = purchases }); });
+            native.NextFrame(delegate { PurchasesReady?.Invoke(new VesselPurchaseList { purchases = new VesselPurchase[0] }); });
         }
 
         public void PerformBuy(string id)
