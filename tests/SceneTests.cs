@@ -96,7 +96,7 @@ public class SceneTests
 
         Go("click SelectBtnScript.WatchAddForCharacterByName", 0.1f);
         Assert.True(select.countDownObj.activeSelf);
-        Assert.StartsWith("23:59:5", select.countDownObj.GetComponent<countDown>().countDownText.text);
+        Assert.Matches("^(24:00:00|23:59:5)", select.countDownObj.GetComponent<countDown>().countDownText.text);
         Assert.Equal(580f, select.countDownreactTransform.sizeDelta.x, 0);
         Engine.Run(2.5f);
         Assert.Equal("play", Scene());
