@@ -35,6 +35,7 @@ using UnityEngine.UI;
         O7Logger.Log("AppLog - diamondshandler - pre - userStateUpdate - vessel=" + mainScript.userState.dm);
 
         diamonds = mainScript.userState.dm;
+        PlayerPrefs.SetInt("diamonds", diamonds);
 
         O7Logger.Log("AppLog - diamondshandler - Post - userStateUpdate - local =" + diamonds);
         O7Logger.Log("AppLog - diamondshandler - Post - userStateUpdate - local saved=" + PlayerPrefs.GetInt("diamonds", 0));

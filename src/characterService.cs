@@ -404,6 +404,7 @@ public class characterService : MonoBehaviour
 
 
         }
+        PlayerPrefs.SetInt("characters", mainScript.userState.cb);
 
         return changeMade;
     }

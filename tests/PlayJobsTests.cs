@@ -345,6 +345,12 @@ public class PlayJobsTests
         Assert.True(GameObject.Find("firstFloor0").GetComponent<FloorColorScript>().grayFloor.activeSelf);
         Assert.True(Object.FindObjectOfType<BackgroundChange>().bacgroundBase3.activeSelf);
         Assert.Equal("300", Main.coinInfoMainMenu.GetComponent<DiamondsHandler>().diamondsText.text);
+        Restart();
+        Program.Register();
+        Menu();
+        Engine.Frame();
+        Assert.Equal(300, mainScript.userState.dm);
+        Assert.Equal(34, mainScript.userState.cb);
     }
 
     [Fact]
