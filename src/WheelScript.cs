@@ -280,6 +280,8 @@ public class WheelScript : MonoBehaviour {
 
 		yield return new WaitForSeconds(1.0f);
 
+		checkAdVideoAvailableActive = false;
+
 		checkAdVideoAvailable();
 
 	}
@@ -839,6 +841,8 @@ public class WheelScript : MonoBehaviour {
 
 
 		adUnavailableTxtDouble.SetActive(false);
+
+		WatchToDoubleBtn.GetComponent<Button> ().interactable = true;
 
 		doubleAdTextShadow.effectColor = new Color(0f, 0.43359375f, 0.76953125f);
 

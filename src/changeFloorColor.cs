@@ -123,11 +123,11 @@ public class changeFloorColor : MonoBehaviour {
 	}
 
 	public void changeColor(){
-		// Random.Range with int arguments returns an integer from 10 to 159. The renderer picks up
-		// the new value on the next tap in Update.
-		altColor.b = Random.Range (10, 160);
-		altColor.g = Random.Range (10, 160);
-		altColor.r = Random.Range (10, 160);
+		// Random.Range with int arguments returns an integer from 10 to 159, scaled to 0–1. The
+		// renderer picks up the new value on the next tap in Update.
+		altColor.b = Random.Range (10, 160) / 255f;
+		altColor.g = Random.Range (10, 160) / 255f;
+		altColor.r = Random.Range (10, 160) / 255f;
 		
 	}
 	/// <summary>

@@ -16,7 +16,7 @@ public class changeFloorColorInfoBig : MonoBehaviour {
     }
     
     public void changeColor(float transparencyValue){
-		GetComponent<MeshRenderer> ().material.color = new Color(108,253,168,transparencyValue);
+		GetComponent<MeshRenderer> ().material.color = new Color(108/255f,253/255f,168/255f,transparencyValue);
     }
 
 }

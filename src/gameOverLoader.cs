@@ -45,6 +45,6 @@ public class gameOverLoader : MonoBehaviour
     public void ResetTimer()
     {
 
-        timeLeft = 4f;
+        timeLeft = maxTime;
     }
 }

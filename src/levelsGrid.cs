@@ -86,14 +86,14 @@ public class levelsGrid : MonoBehaviour {
             {
                 MygameObjects[i].transform.GetComponent<Button>().interactable = true;
                 MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 255);
+                MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Shadow>().enabled = true;
             }
             else
             {
 
                 MygameObjects[i].transform.GetComponent<Button>().interactable = false;
                 MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 127);
-                // Shadow is switched off only here, for locked labels; the unlocked branch leaves
-                // it as it is.
+                // Shadow is switched off for locked labels and back on once they unlock.
                 MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Shadow>().enabled = false;
             }
         }

@@ -624,7 +624,7 @@ public class mainScript : MonoBehaviour
 		{
 			O7Logger.Log("AppLog - userStateChanged Hs=" + userState.hS);
 		}
-		if (PlayerPrefs.GetInt("highScore", 0) <= userState.hS)
+		if (PlayerPrefs.GetInt("highScore", 0) < userState.hS)
 		{
 			PlayerPrefs.SetInt("highScore", userState.hS);
 			highScoreChanged = true;

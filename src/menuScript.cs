@@ -41,14 +41,14 @@ public class menuScript : MonoBehaviour
         playerObject.transform.Translate(Vector3.right * Time.deltaTime * moveSpeed);
        
         // The 0.5 margin turns the object before the border itself: with borders of -5 and 5, it
-        // reverses below x -4.5 or above 4.5.
+        // heads right below x -4.5 and left above 4.5.
         if (playerObject.transform.position.x < leftBorder + 0.5)
         {
-            moveSpeed *= -1;
+            moveSpeed = Mathf.Abs(moveSpeed);
         }
         if (playerObject.transform.position.x > rightBorder - 0.5)
         {
-            moveSpeed *= -1;
+            moveSpeed = -Mathf.Abs(moveSpeed);
         }
 
     }

@@ -79,7 +79,7 @@ public class setAdsUI : MonoBehaviour {
 		adHeightInScreenPx = mainScript.O7VesselInterface.Banner.GetBannerHeightPx();
 		O7Logger.Log ("AppLog - bannerHeight=" + adHeightInScreenPx, O7LogType.Debug);
 		float adSizeInPct = (100f / Screen.height) * adHeightInScreenPx;
-		float adSizeInRefRes = referenceScreenHeight / 100;
+		float adSizeInRefRes = Mathf.Max(referenceScreenHeight, referenceScreenWidth * Screen.height / Screen.width) / 100;
 		adHeight = (int)Mathf.RoundToInt(adSizeInPct * adSizeInRefRes);
 	}
 
@@ -137,7 +137,7 @@ public class setAdsUI : MonoBehaviour {
 		if (obstructionHeightInScreenPx > 0)
 		{
 			float obstructionSizeInPct = (100f / Screen.height) * obstructionHeightInScreenPx;
-			float adSizeInRefRes = referenceScreenHeight / 100;
+			float adSizeInRefRes = Mathf.Max(referenceScreenHeight, referenceScreenWidth * Screen.height / Screen.width) / 100;
 			obstructionHeight = (int)Mathf.CeilToInt(adSizeInRefRes * obstructionSizeInPct);
 		}
 		

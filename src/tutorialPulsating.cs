@@ -18,11 +18,11 @@ public class tutorialPulsating : MonoBehaviour
         {
             if (gameObject.transform.localScale.x < 1)
             {
-                growFactor *= -1;
+                growFactor = Mathf.Abs(growFactor);
             }
             else if (gameObject.transform.localScale.x > 1.2)
             {
-                growFactor *= -1;
+                growFactor = -Mathf.Abs(growFactor);
             }
             gameObject.transform.localScale += new Vector3(1, 1, 1) * Time.deltaTime * growFactor;
 

@@ -38,7 +38,7 @@ public class wobble : MonoBehaviour {
 
 		startTime = Time.time;
 
-		endRot = new Vector3(startRot.x, startRot.y, startRot.z - 20.0f);
+		endRot = new Vector3(startRot.x, startRot.y, startRot.z - rotRange);
 
 	}
 

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using AlviTra;
 using UnityEngine;
@@ -250,20 +251,24 @@ public class PlayJobsTests
         Assert.Equal(price, Main.contDiamonds.text);
     }
 
-    [Fact]
-    public void WithAdsTheBannersHeightIsKeptFreeUntilAdsAreOff()
+    // On a screen taller than 1080 x 1920 the canvas matches its width, so 150 pixels stay 150 canvas units.
+    [Theory]
+    [InlineData(1920, 1620, 1770)]
+    [InlineData(2340, 2007, 2157)]
+    public void WithAdsTheBannersHeightIsKeptFreeUntilAdsAreOff(int screenHeight, int topWithAds, int topAdFree)
     {
+        Screen.height = screenHeight;
         Menu();
         RectTransform content = (RectTransform)Main.canvasContent.transform;
         Assert.Equal(-150f, content.offsetMax.y);
-        Assert.Equal(1620, mainScript.topPixelIgnore);
+        Assert.Equal(topWithAds, mainScript.topPixelIgnore);
         Go("click mainScript.removeAds", 0.1f);
         Assert.Equal(-1, PlayerPrefs.GetInt("buyFinished"));
         Assert.True(Main.removeAdsBtn.activeSelf);
         Assert.Equal(-150f, content.offsetMax.y);
         Go("debug Ads free");
         Assert.Equal(0f, content.offsetMax.y);
-        Assert.Equal(1770, mainScript.topPixelIgnore);
+        Assert.Equal(topAdFree, mainScript.topPixelIgnore);
         Assert.False(Main.removeAdsBtn.activeSelf);
     }
 
@@ -272,6 +277,7 @@ public class PlayJobsTests
     {
         PlayerPrefs.SetInt("currentLevel", 2);
         Menu();
+        Go("click mainScript.loadScene play");
         Go("click closeAchievements.activAch");
         Assert.Equal(mainScript.GameState.Achievements, Main.gameState);
         Assert.False(Main.MainCanvasObj.activeSelf);
@@ -290,6 +296,8 @@ public class PlayJobsTests
         Assert.Equal("+5", popup.pointsText.text);
         Assert.True(popup.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(5, DiamondsHandler.diamonds);
+        Delegate grant = (Delegate)typeof(AchievementEvents).GetField("OnAchievementGrant", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.All(grant.GetInvocationList(), handler => Assert.True((Object)handler.Target != null));
         Go("press popupPanel");
         Assert.True(list.gameObject.activeSelf);
         Engine.Run(3f);
@@ -440,6 +448,8 @@ public class PlayJobsTests
         Assert.Equal(1, GameObject.Find("logo").GetComponent<Image>().sprite.texture.width);
         Assert.NotEqual(0f, GameObject.Find("water").transform.localPosition.x);
         Assert.NotEqual(0f, GameObject.Find("water2").transform.localPosition.x);
+        Go("click mainScript.toggleEnviroment");
+        Assert.Equal(1, PlayerPrefs.GetInt("currentEnvioment"));
     }
 
     [Fact]
@@ -453,10 +463,16 @@ public class PlayJobsTests
         Assert.Equal((Color)changeFloorColor.hexColor(39, 208, 250, 255), piece.transform.GetChild(0).GetComponent<Renderer>().material.color);
         Assert.Equal(0.01f, GameObject.FindGameObjectWithTag("clearFloor").transform.GetChild(0).GetComponent<Renderer>().material.color.a);
         Assert.InRange(Main.perfectGameObject.GetComponent<Text>().color.a, 0.01f, 0.99f);
+        Go("click changeFloorColorInfoBig.changeColor 0.5");
+        Assert.Equal(new Color(108f / 255f, 253f / 255f, 168f / 255f, 0.5f), GameObject.FindGameObjectWithTag("clearFloorBig").GetComponent<Renderer>().material.color);
         Transform nextLevel = GameObject.FindGameObjectWithTag("nextLevel").transform;
         Quaternion turn = nextLevel.rotation;
         Engine.Frame();
         Assert.NotEqual(turn, nextLevel.rotation);
+        Renderer top = Object.FindObjectOfType<changeFloorColor>().rend;
+        Go("click changeFloorColor.changeColor");
+        HopAtEdge();
+        Assert.InRange(top.material.color.r, 0.06f, 0.65f);
         while (GameObject.Find("myDiamond(Clone)") == null)
         {
             HopAtEdge();

@@ -283,6 +283,7 @@ public class SceneTests
             Go("click " + button);
             Assert.Equal(scene, Scene());
         }
+        Assert.Equal(20, System.Array.FindAll(Object.FindObjectsOfType<AudioSource>(), a => a.name == "wheelTickSound(Clone)").Length);
     }
 
     [Fact]

@@ -7,10 +7,11 @@ using Xunit;
 
 public static class TestGame
 {
-    // A new empty save folder, no preferences, no objects, a user state as the game starts with.
+    // A new empty save folder, no preferences, no objects, a user state as the game starts with, a 1080 x 1920 screen.
     public static void Fresh()
     {
         Restart();
+        Screen.height = 1920;
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
         PlayerPrefs.DeleteAll();
     }

@@ -23,6 +23,11 @@ namespace AlviTra
             AchievementEvents.OnAchievementGrant += ShowAchievementGrant;
         }
 
+        private void OnDestroy()
+        {
+            AchievementEvents.OnAchievementGrant -= ShowAchievementGrant;
+        }
+
         public void ShowAchievementGrant(Achievement achievement) {
             if (PlayerPrefs.GetInt("SoundEffectsOn", 1) == 1) {
                 audioSource.Play();

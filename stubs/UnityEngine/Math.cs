@@ -15,6 +15,8 @@ namespace UnityEngine
 
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
 
+        public static float Max(float a, float b) => Math.Max(a, b);
+
         public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);

@@ -87,7 +87,7 @@ namespace UnityEngine
     {
         public static int width => 1080;
 
-        public static int height => 1920;
+        public static int height { get; set; } = 1920;
     }
 
     public static class Application
