@@ -329,13 +329,13 @@ public class mainScript : MonoBehaviour
 	{
 		string rewardType = PlayerPrefs.GetString("videoViewResult");
 		O7Logger.Log("AppLog - rewardWasGiven - " + rewardType);
-		GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
-		if ((bool)gameObject)
+		GameObject mainCameraObject = GameObject.FindGameObjectWithTag("MainCamera");
+		if (mainCameraObject)
 		{
 			if (rewardType == "revive")
 			{
-				mainScript mainScriptComponent = gameObject.GetComponent<mainScript>();
-				if ((bool)mainScriptComponent)
+				mainScript mainScriptComponent = mainCameraObject.GetComponent<mainScript>();
+				if (mainScriptComponent)
 				{
 					mainScriptComponent.revive();
 				}
@@ -346,8 +346,8 @@ public class mainScript : MonoBehaviour
 			}
 			else if (rewardType == "watchAddForChar")
 			{
-				SelectBtnScript selectBtnScript = gameObject.GetComponent<SelectBtnScript>();
-				if ((bool)selectBtnScript)
+				SelectBtnScript selectBtnScript = mainCameraObject.GetComponent<SelectBtnScript>();
+				if (selectBtnScript)
 				{
 					selectBtnScript.onAddRewardSuccessfull();
 				}
@@ -358,8 +358,8 @@ public class mainScript : MonoBehaviour
 			}
 			else if (rewardType == "spinAgainReward")
 			{
-				WheelScript wheelScript = gameObject.GetComponent<WheelScript>();
-				if ((bool)wheelScript)
+				WheelScript wheelScript = mainCameraObject.GetComponent<WheelScript>();
+				if (wheelScript)
 				{
 					wheelScript.spinTheWheel();
 				}
@@ -370,8 +370,8 @@ public class mainScript : MonoBehaviour
 			}
 			else if (rewardType == "doubleCoins")
 			{
-				WheelScript doubleCoinsWheel = gameObject.GetComponent<WheelScript>();
-				if ((bool)doubleCoinsWheel)
+				WheelScript doubleCoinsWheel = mainCameraObject.GetComponent<WheelScript>();
+				if (doubleCoinsWheel)
 				{
 					doubleCoinsWheel.DoubleCoinsAfterVideoAd();
 				}
@@ -393,13 +393,13 @@ public class mainScript : MonoBehaviour
 
 	public static void rewardNotGiven()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
-		if ((bool)gameObject)
+		GameObject mainCameraObject = GameObject.FindGameObjectWithTag("MainCamera");
+		if (mainCameraObject)
 		{
 			if (PlayerPrefs.GetString("videoViewResult") == "revive")
 			{
-				mainScript mainScriptComponent = gameObject.GetComponent<mainScript>();
-				if ((bool)mainScriptComponent)
+				mainScript mainScriptComponent = mainCameraObject.GetComponent<mainScript>();
+				if (mainScriptComponent)
 				{
 					mainScriptComponent.cancelRevive();
 				}
@@ -410,8 +410,8 @@ public class mainScript : MonoBehaviour
 			}
 			else if (PlayerPrefs.GetString("videoViewResult") == "watchAddForChar")
 			{
-				SelectBtnScript selectBtnScript = gameObject.GetComponent<SelectBtnScript>();
-				if ((bool)selectBtnScript)
+				SelectBtnScript selectBtnScript = mainCameraObject.GetComponent<SelectBtnScript>();
+				if (selectBtnScript)
 				{
 					selectBtnScript.onAdCanceled();
 				}
@@ -422,8 +422,8 @@ public class mainScript : MonoBehaviour
 			}
 			else if (PlayerPrefs.GetString("videoViewResult") == "spinAgainReward")
 			{
-				WheelScript wheelScript = gameObject.GetComponent<WheelScript>();
-				if ((bool)wheelScript)
+				WheelScript wheelScript = mainCameraObject.GetComponent<WheelScript>();
+				if (wheelScript)
 				{
 					wheelScript.rewardCanceled();
 				}
@@ -434,8 +434,8 @@ public class mainScript : MonoBehaviour
 			}
 			else if (PlayerPrefs.GetString("videoViewResult") == "doubleCoins")
 			{
-				WheelScript doubleCoinsWheel = gameObject.GetComponent<WheelScript>();
-				if ((bool)doubleCoinsWheel)
+				WheelScript doubleCoinsWheel = mainCameraObject.GetComponent<WheelScript>();
+				if (doubleCoinsWheel)
 				{
 					doubleCoinsWheel.ExitReward();
 				}
@@ -466,7 +466,7 @@ public class mainScript : MonoBehaviour
 			O7Logger.Log("item " + i + " localisedPrice=" + shopPurchaseList[i].localisedPrice);
 		}
 		ShopScript shopScript = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<ShopScript>();
-		if ((bool)shopScript)
+		if (shopScript)
 		{
 			shopScript.setupShopPrices();
 		}
@@ -512,12 +512,12 @@ public class mainScript : MonoBehaviour
 	private void Awake()
 	{
 		NativeInterface.SplashScreen.SetProgress(25);
-		screenRatio = (float)Screen.width / (float)Screen.height;
+		screenRatio = (float)Screen.width / Screen.height;
 		if (BuildConfig.IsProdOrDevel)
 		{
 			debug = true;
 		}
-		if (!(bool)O7VesselInterface)
+		if (!O7VesselInterface)
 		{
 			userState = new TcUserState();
 			DiamondsHandler.initDiamonds();
@@ -599,7 +599,7 @@ public class mainScript : MonoBehaviour
 	public static void calculateTopPixelIgnore()
 	{
 		float gameAreaRatio = 0.078125f;
-		topPixelIgnore = Screen.height - (Mathf.CeilToInt(gameAreaRatio * (float)Screen.height) + setAdsUI.gameAreaTop);
+		topPixelIgnore = Screen.height - (Mathf.CeilToInt(gameAreaRatio * Screen.height) + setAdsUI.gameAreaTop);
 		if (topPixelIgnore < 5)
 		{
 			topPixelIgnore = 5;
@@ -609,14 +609,14 @@ public class mainScript : MonoBehaviour
 	private static void userStateChanged()
 	{
 		O7Logger.Log("AppLog - userStateChanged event");
-		GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
+		GameObject mainCameraObject = GameObject.FindGameObjectWithTag("MainCamera");
 		bool adsFreeSaved = PlayerPrefs.GetInt("userState-adsFree", 0) == 1;
 		if (userState.af && !adsFreeSaved)
 		{
 			PlayerPrefs.SetInt("userState-adsFree", 1);
-			if ((bool)gameObject && (bool)gameObject.GetComponent<setAdsUI>())
+			if (mainCameraObject && mainCameraObject.GetComponent<setAdsUI>())
 			{
-				gameObject.GetComponent<setAdsUI>().refreshAddUI();
+				mainCameraObject.GetComponent<setAdsUI>().refreshAddUI();
 			}
 		}
 		bool highScoreChanged = false;
@@ -630,38 +630,38 @@ public class mainScript : MonoBehaviour
 			highScoreChanged = true;
 		}
 		bool charactersChanged = characterService.refreshUserStateOwnedCharacters();
-		mainScript mainScript = null;
-		if ((bool)gameObject)
+		mainScript mainScriptComponent = null;
+		if (mainCameraObject)
 		{
-			mainScript = gameObject.GetComponent<mainScript>();
+			mainScriptComponent = mainCameraObject.GetComponent<mainScript>();
 		}
 		if (highScoreChanged || charactersChanged)
 		{
 			PlayerPrefs.SetInt("firstPlayEverDone", 1);
-			if ((bool)mainScript)
+			if (mainScriptComponent)
 			{
-				gameObject.GetComponent<mainScript>().firstPlayEverDone = true;
+				mainCameraObject.GetComponent<mainScript>().firstPlayEverDone = true;
 				if (!gameReviewState)
 				{
-					mainScript.initHighscoreAndMultiplier();
+					mainScriptComponent.initHighscoreAndMultiplier();
 				}
 			}
-			else if ((bool)gameObject && (bool)gameObject.GetComponent<SelectBtnScript>())
+			else if (mainCameraObject && mainCameraObject.GetComponent<SelectBtnScript>())
 			{
-				gameObject.GetComponent<SelectBtnScript>().refreshHighscoreAndMultiplier();
+				mainCameraObject.GetComponent<SelectBtnScript>().refreshHighscoreAndMultiplier();
 			}
 		}
 		if (PlayerPrefs.GetInt("maxLevel", 0) < userState.l)
 		{
 			PlayerPrefs.SetInt("maxLevel", userState.l);
 			PlayerPrefs.SetInt("currentLevel", userState.l);
-			if ((bool)mainScript)
+			if (mainScriptComponent)
 			{
-				mainScript.initLevel(userState.l, onLevelRestore: true);
-				if (currentZ == -5f)
+				mainScriptComponent.initLevel(userState.l, onLevelRestore: true);
+				if (currentZ == startingZ)
 				{
 					GameObject firstFloor = GameObject.FindGameObjectWithTag("firstFloor");
-					if ((bool)firstFloor && (bool)firstFloor.GetComponent<FloorColorScript>())
+					if (firstFloor && firstFloor.GetComponent<FloorColorScript>())
 					{
 						firstFloor.GetComponent<FloorColorScript>().setFirstFloor();
 					}
@@ -669,10 +669,10 @@ public class mainScript : MonoBehaviour
 			}
 		}
 		DiamondsHandler.userStateUpdate();
-		if (mainScript != null && mainScript.coinInfoInfoTop != null && mainScript.coinInfoMainMenu != null)
+		if (mainScriptComponent != null && mainScriptComponent.coinInfoInfoTop != null && mainScriptComponent.coinInfoMainMenu != null)
 		{
-			mainScript.coinInfoMainMenu.GetComponent<DiamondsHandler>().updateDiamonds();
-			mainScript.coinInfoInfoTop.GetComponent<DiamondsHandler>().updateDiamonds();
+			mainScriptComponent.coinInfoMainMenu.GetComponent<DiamondsHandler>().updateDiamonds();
+			mainScriptComponent.coinInfoInfoTop.GetComponent<DiamondsHandler>().updateDiamonds();
 		}
 	}
 
@@ -758,7 +758,7 @@ public class mainScript : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1f);
 		SetAdFreeVideoAvailable();
-		if ((float)revivePrice > (float)DiamondsHandler.diamonds)
+		if (revivePrice > DiamondsHandler.diamonds)
 		{
 			NotEnoughCoinsTxtObject.SetActive(value: true);
 			contDiamondsShaddow.effectColor = new Color(0.4609375f, 0.4609375f, 0.4609375f);
@@ -893,7 +893,7 @@ public class mainScript : MonoBehaviour
 		didAddForce = false;
 		Vector3 position;
 		Quaternion rotation;
-		if ((bool)playerObject)
+		if (playerObject)
 		{
 			rotation = Quaternion.identity;
 			position = ((!(gameOverMoveSpeed > 0f)) ? new Vector3(-4.5f, 0.5f, playerObject.transform.position.z) : new Vector3(4.5f, 0.5f, playerObject.transform.position.z));
@@ -902,7 +902,7 @@ public class mainScript : MonoBehaviour
 		else
 		{
 			rotation = Quaternion.identity;
-			position = new Vector3(0f, 0.5f, -5f);
+			position = new Vector3(0f, 0.5f, startingZ);
 		}
 		playerObject = UnityEngine.Object.Instantiate(playerObjectPrefab, position, rotation);
 		mainCamera.GetComponent<cameraMove>().setCameraTarget(playerObject.transform);
@@ -914,10 +914,8 @@ public class mainScript : MonoBehaviour
 
 	private void firstInitPlayer()
 	{
-		Vector3 position = new Vector3(-4.5f, 0.5f, -5f);
-		Quaternion rotation;
-		rotation = Quaternion.identity;
-		playerObject = UnityEngine.Object.Instantiate(playerObjectPrefab, position, rotation);
+		Vector3 position = new Vector3(-4.5f, 0.5f, startingZ);
+		playerObject = UnityEngine.Object.Instantiate(playerObjectPrefab, position, Quaternion.identity);
 		mainCamera.GetComponent<cameraMove>().setCameraTarget(playerObject.transform);
 		playerObject.GetComponent<playerSkinScript>().ChangeNow();
 		playerObject.tag = "Player";
@@ -925,10 +923,10 @@ public class mainScript : MonoBehaviour
 
 	private void initSceneValues()
 	{
-		prevSize = 10f;
-		currentLeftBorder = -5f;
-		currentRightBodrer = 5f;
-		currentZ = -5f;
+		prevSize = defaultPlatformSize;
+		currentLeftBorder = defaultLeftBorderX;
+		currentRightBodrer = defaultRightBorderX;
+		currentZ = startingZ;
 		timesMovedUp = 0;
 		score = 0;
 		levelStepCounter = 0;
@@ -1166,10 +1164,10 @@ public class mainScript : MonoBehaviour
 
 	private void SetActiveTouch(float activeTouchX, float activeTouchY)
 	{
-		if (activeTouchY <= (float)topPixelIgnore && !(activeTouchY < 5f))
+		if (activeTouchY <= topPixelIgnore && !(activeTouchY < 5f))
 		{
 			activeTouch = true;
-			if (debug && activeTouchX < (float)(Screen.width / 100 * 25) && activeTouchY < (float)(Screen.height / 100 * 50) && activeTouchY > (float)(Screen.height / 100 * 30))
+			if (debug && activeTouchX < Screen.width / 100 * 25 && activeTouchY < Screen.height / 100 * 50 && activeTouchY > Screen.height / 100 * 30)
 			{
 				activeTouch = false;
 			}
@@ -1226,7 +1224,7 @@ public class mainScript : MonoBehaviour
 		{
 			tutorialObj.SetActive(value: true);
 			pauseGameBtn.SetActive(value: false);
-			if ((double)playerObject.transform.position.x > 4.5)
+			if (playerObject.transform.position.x > 4.5f)
 			{
 				Time.timeScale = 0f;
 			}
@@ -1247,7 +1245,7 @@ public class mainScript : MonoBehaviour
 		}
 		else if (levelStepCounter == 1)
 		{
-			if ((double)playerObject.transform.position.x < -4.5)
+			if (playerObject.transform.position.x < -4.5f)
 			{
 				Time.timeScale = 0f;
 			}
@@ -1475,8 +1473,8 @@ public class mainScript : MonoBehaviour
 	{
 		if (gameState == GameState.Reviving)
 		{
-			currentLeftBorder = -5f;
-			currentRightBodrer = 5f;
+			currentLeftBorder = defaultLeftBorderX;
+			currentRightBodrer = defaultRightBorderX;
 		}
 		else if (moveSpeed > 0f)
 		{
@@ -1512,7 +1510,7 @@ public class mainScript : MonoBehaviour
 		sinceLastDiamond += 1f;
 		deleteOldInfoFloors();
 		instantiateNewInfoFloors();
-		if (prevSize != 10f)
+		if (prevSize != defaultPlatformSize)
 		{
 			if (PlayerPrefs.GetInt("currentChar", 0) == 4)
 			{
@@ -1559,11 +1557,11 @@ public class mainScript : MonoBehaviour
 		{
 			if (moveSpeed < 0f)
 			{
-				moveSpeed -= (finalSpeed - initialSpeed) / (float)levelSize;
+				moveSpeed -= (finalSpeed - initialSpeed) / levelSize;
 			}
 			else if (moveSpeed > 0f)
 			{
-				moveSpeed += (finalSpeed - initialSpeed) / (float)levelSize;
+				moveSpeed += (finalSpeed - initialSpeed) / levelSize;
 			}
 		}
 		if (currentBgNumber == 1)
@@ -1615,8 +1613,8 @@ public class mainScript : MonoBehaviour
 		initLevel(level + 1);
 		deleteOldBigInfoFloor();
 		instantiateNextLevelInfoFloor();
-		currentLeftBorder = -5f;
-		currentRightBodrer = 5f;
+		currentLeftBorder = defaultLeftBorderX;
+		currentRightBodrer = defaultRightBorderX;
 		if (level == 3 && !Journal.GetAchievement(1).completed)
 		{
 			Journal.Increment(1, 1);
@@ -1633,7 +1631,7 @@ public class mainScript : MonoBehaviour
 			Journal.Save();
 		}
 		txtLevelGame.text = level.ToString();
-		prevSize = 10f;
+		prevSize = defaultPlatformSize;
 	}
 
 	public void gameOver()
@@ -1642,10 +1640,10 @@ public class mainScript : MonoBehaviour
 		{
 			return;
 		}
-		Animator[] componentsInChildren = playerObject.GetComponentsInChildren<Animator>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Animator[] animators = playerObject.GetComponentsInChildren<Animator>();
+		for (int i = 0; i < animators.Length; i++)
 		{
-			componentsInChildren[i].enabled = false;
+			animators[i].enabled = false;
 		}
 		GameObject[] taggedObjects = GameObject.FindGameObjectsWithTag("chestInfo");
 		for (int j = 0; j < taggedObjects.Length; j++)
@@ -1703,7 +1701,7 @@ public class mainScript : MonoBehaviour
 			isHighscore = false;
 			O7Logger.Log("AppLog - x-to-highscore multipliedScore=" + multipliedScore + " highScore=" + highScore);
 			int pointsToHighScore = highScore - multipliedScore;
-			pointsToHighScore = Mathf.CeilToInt((float)pointsToHighScore / (float)characterMultiplyer);
+			pointsToHighScore = Mathf.CeilToInt((float)pointsToHighScore / characterMultiplyer);
 			xToNewHighScore.text = pointsToHighScore + " to new high score";
 		}
 		else
@@ -1728,7 +1726,7 @@ public class mainScript : MonoBehaviour
 		}
 		else
 		{
-			revivePrice = Mathf.RoundToInt(10f * (float)currentLevel.level * revivePriceProcent);
+			revivePrice = Mathf.RoundToInt(10f * currentLevel.level * revivePriceProcent);
 		}
 		contDiamonds.text = revivePrice.ToString();
 	}
@@ -1757,7 +1755,7 @@ public class mainScript : MonoBehaviour
 	public void setDiamondCheck()
 	{
 		randomNumberD = UnityEngine.Random.Range(0f, 2f);
-		diamondCheck = (float)(timesMovedUp / PlayerPrefs.GetInt("highScore", 1)) * sinceLastDiamond * (float)level / randomNumberD;
+		diamondCheck = (float)(timesMovedUp / PlayerPrefs.GetInt("highScore", 1)) * sinceLastDiamond * level / randomNumberD;
 	}
 
 	public void instantiatediamond(float posx, float floorSize, float curSpeed)
@@ -1789,7 +1787,7 @@ public class mainScript : MonoBehaviour
 	public void reviveWithDiamonds()
 	{
 		GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundButton();
-		if ((float)revivePrice <= (float)DiamondsHandler.diamonds)
+		if (revivePrice <= DiamondsHandler.diamonds)
 		{
 			revive();
 			if (!Journal.GetAchievement(9).completed)
@@ -1850,8 +1848,7 @@ public class mainScript : MonoBehaviour
 
 	public void checkTapQuality()
 	{
-		float size = currentRightBodrer - currentLeftBorder;
-		curSize = size;
+		curSize = currentRightBodrer - currentLeftBorder;
 		float sizeLoss = prevSize - curSize;
 		prevSize = curSize;
 		if (currentLevel.level == 1 && levelStepCounter < 4)
@@ -2120,10 +2117,9 @@ public class mainScript : MonoBehaviour
 		int remainingSteps = levelSize - levelStepCounter;
 		for (int i = 1; i < remainingSteps; i++)
 		{
-			GameObject prefab = floorPrefabClear;
-			Vector3 center = new Vector3(currentLeftBorder + currentRightBodrer, -0.3f, 2f * (infoZ + (float)i)) / 2f;
+			Vector3 center = new Vector3(currentLeftBorder + currentRightBodrer, -0.3f, 2f * (infoZ + i)) / 2f;
 			float floorWidth = Mathf.Abs(currentLeftBorder - currentRightBodrer);
-			GameObject infoFloor = UnityEngine.Object.Instantiate(prefab, new Vector3(center.x, -0.15f, infoZ + (float)i), Quaternion.identity);
+			GameObject infoFloor = UnityEngine.Object.Instantiate(floorPrefabClear, new Vector3(center.x, -0.15f, infoZ + i), Quaternion.identity);
 			infoFloor.transform.localScale = new Vector3(floorWidth, 0.3f, 1f);
 			infoFloor.GetComponentInChildren<changeClearFloorColor>().changeColor(i);
 			infoFloor.transform.GetChild(2).gameObject.SetActive(value: false);
@@ -2141,15 +2137,12 @@ public class mainScript : MonoBehaviour
 
 	public void instantiateNextLevelInfoFloor()
 	{
-		float nextLevelZ = currentZ + (float)levelSize - (float)levelStepCounter;
-		GameObject prefab = floorPrefabClearBig;
-		UnityEngine.Object.Instantiate(prefab, new Vector3(0f, -0.48f, nextLevelZ), Quaternion.identity).transform.localScale = new Vector3(1f, 1f, 1f);
+		float nextLevelZ = currentZ + levelSize - levelStepCounter;
+		UnityEngine.Object.Instantiate(floorPrefabClearBig, new Vector3(0f, -0.48f, nextLevelZ), Quaternion.identity).transform.localScale = new Vector3(1f, 1f, 1f);
 		if (level > 1 && level + 1 > PlayerPrefs.GetInt("maxLevel", 1))
 		{
-			GameObject chestPrefab = myChestObject;
-			UnityEngine.Object.Instantiate(chestPrefab, new Vector3(0f, 0.7f, nextLevelZ), Quaternion.identity).gameObject.tag = "chestInfo";
-			GameObject nextLevelObj = nextLevelPrefab;
-			UnityEngine.Object.Instantiate(nextLevelObj, new Vector3(0f, 0.7f, nextLevelZ), Quaternion.identity).gameObject.tag = "nextLevel";
+			UnityEngine.Object.Instantiate(myChestObject, new Vector3(0f, 0.7f, nextLevelZ), Quaternion.identity).gameObject.tag = "chestInfo";
+			UnityEngine.Object.Instantiate(nextLevelPrefab, new Vector3(0f, 0.7f, nextLevelZ), Quaternion.identity).gameObject.tag = "nextLevel";
 		}
 	}
 
@@ -2211,9 +2204,9 @@ public class mainScript : MonoBehaviour
 		setEnviroment();
 	}
 
-	public void addLevelAdaptedScore(int multiplayer)
+	public void addLevelAdaptedScore(int multiplier)
 	{
-		score += multiplayer * level;
+		score += multiplier * level;
 		txtCurrentScore.text = score.ToString();
 	}
 
@@ -2243,10 +2236,10 @@ public class mainScript : MonoBehaviour
 		pausedGamePanel.SetActive(value: true);
 		setGameState(GameState.Overlay);
 		StartFalling.PauseFalling();
-		Animator[] componentsInChildren = playerObject.GetComponentsInChildren<Animator>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Animator[] animators = playerObject.GetComponentsInChildren<Animator>();
+		for (int i = 0; i < animators.Length; i++)
 		{
-			componentsInChildren[i].enabled = false;
+			animators[i].enabled = false;
 		}
 	}
 
@@ -2272,10 +2265,10 @@ public class mainScript : MonoBehaviour
 		StartFalling.ResumeFalling();
 		setGameState(GameState.Playing);
 		playerObject.SetActive(value: true);
-		Animator[] componentsInChildren = playerObject.GetComponentsInChildren<Animator>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Animator[] animators = playerObject.GetComponentsInChildren<Animator>();
+		for (int i = 0; i < animators.Length; i++)
 		{
-			componentsInChildren[i].enabled = true;
+			animators[i].enabled = true;
 		}
 	}
 
