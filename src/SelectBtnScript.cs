@@ -61,7 +61,7 @@ public class SelectBtnScript : MonoBehaviour
             characterSelect[i].descriptionObject.GetComponent<Text>().text = characterService.getCharacterDescriptionByName(characterSelect[i].name);
         }
 
-        screenRatio = (float)Screen.width / (float)Screen.height;
+        screenRatio = (float)Screen.width / Screen.height;
 
         characterMultiplyer = characterService.getNumberOfValidCharacters();
         multiplyer.text = "x" + characterMultiplyer.ToString();

@@ -5,7 +5,7 @@ public class StartFaliingFirstFloor : MonoBehaviour {
     public int numberOfTilesDelay;
 
     private float moveSpeed;
-    private static float unitSize = (float)0.3;
+    private static float unitSize = 0.3f;
     private static int counter = 0;
 
     private bool fallingActive;

@@ -5,7 +5,7 @@ public class StartMoveScript : MonoBehaviour {
     public Transform startMarker;
     public Transform endMarker;
     public float moveSpeed = 10;
-    public float rotationSpeed = (float)1.1;
+    public float rotationSpeed = 1.1f;
 
     private float startTime;
     private float journeyLength;
@@ -19,21 +19,21 @@ public class StartMoveScript : MonoBehaviour {
 
         screenRatio = ((float)Screen.width / Screen.height);
 
-        Vector3 customerPosition;
+        Vector3 startPosition;
         if (screenRatio < 0.5)
         {
-            customerPosition = new Vector3((float)-0.75, (float)10.7, (float)-13.74);
+            startPosition = new Vector3(-0.75f, 10.7f, -13.74f);
         }
         else if (screenRatio < 0.7)
         {
-            customerPosition = new Vector3((float)-0.6, (float)12.7, (float)-15.74);
+            startPosition = new Vector3(-0.6f, 12.7f, -15.74f);
         }
         else
         {
-            customerPosition = new Vector3((float)-0.7, (float)10.1, (float)-13.5);
+            startPosition = new Vector3(-0.7f, 10.1f, -13.5f);
         }
-        startMarker.position = customerPosition;
-        transform.position = customerPosition;
+        startMarker.position = startPosition;
+        transform.position = startPosition;
     }
 
     void Start()
@@ -62,7 +62,7 @@ public class StartMoveScript : MonoBehaviour {
         // Set our position as a fraction of the distance between the markers.
         transform.position = Vector3.Lerp(startMarker.position, endMarker.position, fractionOfJourney*20);
         float rotDistCovered = (Time.time - startTime);
-        transform.rotation = Quaternion.Lerp(startMarker.rotation, endMarker.rotation, rotDistCovered*(float)1.8);
+        transform.rotation = Quaternion.Lerp(startMarker.rotation, endMarker.rotation, rotDistCovered*1.8f);
 
 
         }

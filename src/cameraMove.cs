@@ -76,7 +76,7 @@ public class cameraMove : MonoBehaviour {
 		isEnd = false;
 		endScore = 0;
 		spinSpeedCam = 300;
-		screenRatio = (float) Screen.width / (float)Screen.height;
+		screenRatio = (float) Screen.width / Screen.height;
 		// The ratio is width over height, so taller portrait screens get a higher, farther offset;
 		// e.g. 0.46 takes this branch, 1080x2160 (exactly 0.5) the next, and 0.75 the last.
 		if (screenRatio < 0.5)

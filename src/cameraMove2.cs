@@ -52,7 +52,7 @@ public class cameraMove2 : MonoBehaviour {
 		isEnd = false;
 		endScore = 0;
 		spinSpeedCam = 300;
-		screenRatio = (float) Screen.width / (float)Screen.height;
+		screenRatio = (float) Screen.width / Screen.height;
 		// The aspect thresholds match cameraMove, except that the two tallest ranges start the
 		// camera at the same position.
 		if (screenRatio < 0.5)
@@ -108,8 +108,8 @@ public class cameraMove2 : MonoBehaviour {
 			
 			// Looks toward a point 3 units below the target, then drops the y and z parts of the
 			// look rotation so only its pitch part is kept.
-			Vector3 tt = target.position - new Vector3 (0, 3, 0) - transform.position;
-			Quaternion lookRotation = Quaternion.LookRotation(tt);
+			Vector3 lookDirection = target.position - new Vector3 (0, 3, 0) - transform.position;
+			Quaternion lookRotation = Quaternion.LookRotation(lookDirection);
 			transform.rotation = new Quaternion (lookRotation.x, 0, 0, lookRotation.w);
 			
 			// When stopped, a fixed pitch chosen by aspect ratio replaces the look rotation: 28,

@@ -80,7 +80,7 @@ public class setAdsUI : MonoBehaviour {
 		O7Logger.Log ("AppLog - bannerHeight=" + adHeightInScreenPx, O7LogType.Debug);
 		float adSizeInPct = (100f / Screen.height) * adHeightInScreenPx;
 		float adSizeInRefRes = Mathf.Max(referenceScreenHeight, referenceScreenWidth * Screen.height / Screen.width) / 100;
-		adHeight = (int)Mathf.RoundToInt(adSizeInPct * adSizeInRefRes);
+		adHeight = Mathf.RoundToInt(adSizeInPct * adSizeInRefRes);
 	}
 
 	static void SetCanvasRatioMatch()
@@ -138,7 +138,7 @@ public class setAdsUI : MonoBehaviour {
 		{
 			float obstructionSizeInPct = (100f / Screen.height) * obstructionHeightInScreenPx;
 			float adSizeInRefRes = Mathf.Max(referenceScreenHeight, referenceScreenWidth * Screen.height / Screen.width) / 100;
-			obstructionHeight = (int)Mathf.CeilToInt(adSizeInRefRes * obstructionSizeInPct);
+			obstructionHeight = Mathf.CeilToInt(adSizeInRefRes * obstructionSizeInPct);
 		}
 		
 		O7Logger.Log ("AppLog - obstructionHeight=" + obstructionHeight.ToString(), O7LogType.Debug);
