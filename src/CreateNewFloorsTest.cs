@@ -6,7 +6,6 @@
  * rises group by group, so the floor drops in batches. The last piece is stretched to cover the
  * leftover length.
  */
-using Col = UnityEngine.Mathf;
 using Random = UnityEngine.Random;
 
 using UnityEngine;
@@ -46,8 +45,8 @@ public class CreateNewFloorsTest : MonoBehaviour
     {
         // Multiplying by 3.333333 is dividing by the 0.3 tile width, so floorLength 2.0 gives 6.67
         // and 6 whole tiles.
-        float floorLengthInMeters = floorLength * 3.333333f;
-        numberOfTiles = Col.FloorToInt(floorLengthInMeters);
+        float floorLengthInTiles = floorLength * 3.333333f;
+        numberOfTiles = Mathf.FloorToInt(floorLengthInTiles);
         // About half the tiles go to four-tile pieces and about half of the rest to two-tile
         // pieces; single tiles take the remainder, so the quotas always sum to numberOfTiles. For
         // 20 tiles with both divisors at 2.0: 10/4 = 2 pieces (8 tiles), (12/2)/2 = 3 pieces (6
@@ -60,10 +59,10 @@ public class CreateNewFloorsTest : MonoBehaviour
         int floorCounter = 0;
         int floor4Counter = 0;
         int floor2Counter = 0;
-        int floorCounter1 = 0;
+        int floor1Counter = 0;
         int floorCounterAfter = 0;
 
-        float zPosUp = 7f;
+        float fallDelay = 7f;
         float tileLength = 0.3f;
         // The integer Random.Range excludes its upper bound, so the starting variant is 1, 2 or 3.
         int lastFloor = Random.Range(1, 4);
@@ -86,7 +85,7 @@ public class CreateNewFloorsTest : MonoBehaviour
             // after three. On the first pass the count is 0, so it only resets.
             if (floorCounter == 0 || floorCounterAfter > Random.Range(1.1f, 3f))
             {
-                zPosUp = zPosUp + floorCounterAfter * tileLength;
+                fallDelay = fallDelay + floorCounterAfter * tileLength;
                 floorCounterAfter = 0;
             }
             // Below 8 requests a four-tile piece, 8 to 20 a two-tile piece, and 20 or more a
@@ -104,19 +103,19 @@ public class CreateNewFloorsTest : MonoBehaviour
                 }
                 if (roman == 1)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj42Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj42Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else if (roman == 2)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj44Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj44Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else if (roman == 3)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj46Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj46Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else
                 {
-                    instantiateObject = (GameObject)Instantiate(moj48Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj48Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
 
                 if (!fromLeft)
@@ -136,19 +135,19 @@ public class CreateNewFloorsTest : MonoBehaviour
                 float randNumber2 = Random.Range(1f, 40f);
                 if (roman == 1)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj22Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj22Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else if (roman == 2)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj24Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj24Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else if (roman == 3)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj26Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj26Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else
                 {
-                    instantiateObject = (GameObject)Instantiate(moj28Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj28Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 if (!fromLeft)
                 {
@@ -158,7 +157,7 @@ public class CreateNewFloorsTest : MonoBehaviour
                 floor2Counter = floor2Counter + 1;
                 floorCounter = floorCounter + 2;
             }
-            else if ((randNumber >= 20f && floorCounter1 < numberOf1floors) || (floor2Counter == numberOf2floors && floor4Counter == numberOf4floors))
+            else if ((randNumber >= 20f && floor1Counter < numberOf1floors) || (floor2Counter == numberOf2floors && floor4Counter == numberOf4floors))
             {
 
                 // Also taken whenever both larger quotas are used up, so the remaining tiles are
@@ -169,26 +168,26 @@ public class CreateNewFloorsTest : MonoBehaviour
                 }
                 if (roman == 1)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj12Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj12Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else if (roman == 2)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj14Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj14Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else if (roman == 3)
                 {
-                    instantiateObject = (GameObject)Instantiate(moj16Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj16Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 else
                 {
-                    instantiateObject = (GameObject)Instantiate(moj18Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
+                    instantiateObject = Instantiate(moj18Floor, new Vector3(xPos, 0, zPos), Quaternion.identity);
                 }
                 if (!fromLeft)
                 {
                     xPos = xPos + tileLength * 1f;
                 }
                 floorCounterAfter = floorCounterAfter + 1;
-                floorCounter1 = floorCounter1 + 1;
+                floor1Counter = floor1Counter + 1;
                 floorCounter = floorCounter + 1;
             }
             else
@@ -197,7 +196,7 @@ public class CreateNewFloorsTest : MonoBehaviour
             }
             // Pieces in one group share this delay; without isClone, StartFalling leaves the piece
             // in place.
-            instantiateObject.GetComponent<StartFalling>().timer = zPosUp;
+            instantiateObject.GetComponent<StartFalling>().timer = fallDelay;
             instantiateObject.GetComponent<StartFalling>().isClone = true;
             instantiateObject.GetComponent<StartFalling>().moveSpeed = Mathf.Abs(moveSpeed);
             instantiateObject.GetComponent<StartFalling>().floorZPoz = zPos;

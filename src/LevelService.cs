@@ -64,8 +64,8 @@ public class LevelService : MonoBehaviour {
     {   
         // Requesting a level above the saved maxLevel raises it, so later levels unlock in the
         // grid.
-        int mx = PlayerPrefs.GetInt("maxLevel", 1);
-        if (level > mx)
+        int maxLevel = PlayerPrefs.GetInt("maxLevel", 1);
+        if (level > maxLevel)
         {
             PlayerPrefs.SetInt("maxLevel", level);
             mainScript.userState.l = level;

@@ -292,11 +292,11 @@ public class WheelScript : MonoBehaviour {
 
 		long now = DateTime.UtcNow.ToBinary() / 10000;
 
-		long n1 = 3600000L;// In milliseconds
+		long giftIntervalMs = 3600000L;// In milliseconds
 
 
 
-		PlayerPrefs.SetString ("nextGiftTime", (now + n1).ToString());// 1 hour
+		PlayerPrefs.SetString ("nextGiftTime", (now + giftIntervalMs).ToString());// 1 hour
 
 
 

@@ -11,32 +11,32 @@ public class levelsGrid : MonoBehaviour {
     /// <summary>
     /// Found once, in Start; RefreshLevels reuses this list.
     /// </summary>
-    private GameObject[] gameObjects;
-    private GameObject[] MygameObjects;
+    private GameObject[] levelButtons;
+    private GameObject[] myLevelButtons;
 
     // Use this for initialization
     void Start () {
         
 
-        gameObjects = GameObject.FindGameObjectsWithTag("levelBtn");
+        levelButtons = GameObject.FindGameObjectsWithTag("levelBtn");
 
-        for (int i = 0; i < gameObjects.Length; i++)
+        for (int i = 0; i < levelButtons.Length; i++)
         {
             string level;
             // The label comes from the object name starting at character index 10: one character
             // for a 12-character name, otherwise two. A name shorter than 12 characters makes
             // Substring throw.
-            if (gameObjects[i].transform.name.Length == 12)
+            if (levelButtons[i].transform.name.Length == 12)
             {
-                level = gameObjects[i].transform.name.Substring(10, 1);
+                level = levelButtons[i].transform.name.Substring(10, 1);
             }
             else
             {
-                level = gameObjects[i].transform.name.Substring(10, 2);
+                level = levelButtons[i].transform.name.Substring(10, 2);
             }
           
             
-            gameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().text = level;
+            levelButtons[i].transform.GetChild(0).gameObject.GetComponent<Text>().text = level;
 
 
         }
@@ -51,20 +51,20 @@ public class levelsGrid : MonoBehaviour {
     {
         int level;
         int maxLevel;
-        for (int i = 0; i < gameObjects.Length; i++)
+        for (int i = 0; i < levelButtons.Length; i++)
         {
-            level = int.Parse(gameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().text);
+            level = int.Parse(levelButtons[i].transform.GetChild(0).gameObject.GetComponent<Text>().text);
             maxLevel = PlayerPrefs.GetInt("maxLevel", 1);
             if (level <= maxLevel )
             {
-                gameObjects[i].transform.GetComponent<Button>().interactable = true;
-                gameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 255);
+                levelButtons[i].transform.GetComponent<Button>().interactable = true;
+                levelButtons[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 255);
             }
             else
             {
 
-                gameObjects[i].transform.GetComponent<Button>().interactable = false;
-                gameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 127);
+                levelButtons[i].transform.GetComponent<Button>().interactable = false;
+                levelButtons[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 127);
             }
         }
     }
@@ -75,26 +75,26 @@ public class levelsGrid : MonoBehaviour {
     public void RefreshMyLevels()
     {
         // FindGameObjectsWithTag returns only active objects.
-        MygameObjects = GameObject.FindGameObjectsWithTag("myLevelBtn");
+        myLevelButtons = GameObject.FindGameObjectsWithTag("myLevelBtn");
         int level;
         int maxLevel;
-        for (int i = 0; i < MygameObjects.Length; i++)
+        for (int i = 0; i < myLevelButtons.Length; i++)
         {
-            level = int.Parse(MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().text);
+            level = int.Parse(myLevelButtons[i].transform.GetChild(0).gameObject.GetComponent<Text>().text);
             maxLevel = PlayerPrefs.GetInt("maxLevel", 1);
             if (level <= maxLevel)
             {
-                MygameObjects[i].transform.GetComponent<Button>().interactable = true;
-                MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 255);
-                MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Shadow>().enabled = true;
+                myLevelButtons[i].transform.GetComponent<Button>().interactable = true;
+                myLevelButtons[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 255);
+                myLevelButtons[i].transform.GetChild(0).gameObject.GetComponent<Shadow>().enabled = true;
             }
             else
             {
 
-                MygameObjects[i].transform.GetComponent<Button>().interactable = false;
-                MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 127);
+                myLevelButtons[i].transform.GetComponent<Button>().interactable = false;
+                myLevelButtons[i].transform.GetChild(0).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 127);
                 // Shadow is switched off for locked labels and back on once they unlock.
-                MygameObjects[i].transform.GetChild(0).gameObject.GetComponent<Shadow>().enabled = false;
+                myLevelButtons[i].transform.GetChild(0).gameObject.GetComponent<Shadow>().enabled = false;
             }
         }
     }

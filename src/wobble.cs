@@ -66,9 +66,9 @@ public class wobble : MonoBehaviour {
 
 		}
 
-		float distCovered = (Time.time - startTime);
+		float timeElapsed = (Time.time - startTime);
 
-		float fractAmount = distCovered / animDur;
+		float fractAmount = timeElapsed / animDur;
 
 
 
