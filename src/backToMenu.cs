@@ -7,8 +7,7 @@ using UnityEngine.SceneManagement;
 public class backToMenu : MonoBehaviour {
 
 	public void backToPlay(){
-		BackgroundMusicService script =  GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>();
-		script.playSoundButton();
+		GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundButton();
         SceneManager.LoadScene("play");	
 	}
 

@@ -135,7 +135,6 @@ public class changeFloorColor : MonoBehaviour {
 	/// Vector4 to Color.
 	/// </summary>
 	public static Vector4 hexColor(float r,float g,float b, float a){
-		Vector4 myColor = new Vector4(r/255f,g/255f,b/255f,a/255f);
-		return myColor;
+		return new Vector4(r/255f,g/255f,b/255f,a/255f);
 	}
 }

@@ -33,9 +33,7 @@ public class createBtns : MonoBehaviour {
         }
         for (int i = 0; i < wantedLevelBtnCount; i++)
         {
-            GameObject mylevel = levelsButtonprefab
-            ;
-            GameObject levelBtn = Instantiate(mylevel, new Vector3(1,1,1), Quaternion.identity);
+            GameObject levelBtn = Instantiate(levelsButtonprefab, new Vector3(1,1,1), Quaternion.identity);
             levelBtn.transform.SetParent(transform,false);
             levelBtn.transform.localScale = new Vector3(1, 1, 1);
             // Labels run from 1 to the count; levelsGrid later parses this text back into a level
@@ -57,9 +55,7 @@ public class createBtns : MonoBehaviour {
         {
             for (int i = currentLevelBtns; i < currentLevelBtns+ 20; i++)
             {
-                GameObject mylevel = levelsButtonprefab
-            ;
-                GameObject levelBtn = Instantiate(mylevel, new Vector3(1, 1, 1), Quaternion.identity);
+                GameObject levelBtn = Instantiate(levelsButtonprefab, new Vector3(1, 1, 1), Quaternion.identity);
                 levelBtn.transform.parent = transform;
                 levelBtn.transform.localScale = new Vector3(1, 1, 1);
                 levelBtn.transform.GetChild(0).GetComponent<Text>().text = (i + 1).ToString();

@@ -25,8 +25,7 @@ public class diamondColDetection : MonoBehaviour
             col.gameObject.GetComponent<diamondCollect>().setEndBool();
             MainCamera.GetComponent<mainScript>().addDiamonds(1);
 
-            GameObject mb = GameObject.FindGameObjectWithTag("music");
-            mb.GetComponent<BackgroundMusicService>().playSoundCoin();
+            GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundCoin();
             if (!Journal.GetAchievement(Game.Achievement.player).completed)
             {
                 Journal.Increment(Game.Goal.Goal_collect, 1);

@@ -9,8 +9,7 @@ public class helpScript : MonoBehaviour {
     {
 
         O7Logger.Log("AppLog - GOTO - Leaderboards");
-        GameObject mb = GameObject.FindGameObjectWithTag("music");
-        mb.GetComponent<BackgroundMusicService>().playSoundButton();
+        GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundButton();
 
         PlayerPrefs.SetInt("lastScore", 0);
        
@@ -21,8 +20,7 @@ public class helpScript : MonoBehaviour {
     public void achievementsBtn()
     {
         O7Logger.Log("AppLog - GOTO - Achivements");
-        GameObject mb = GameObject.FindGameObjectWithTag("music");
-        mb.GetComponent<BackgroundMusicService>().playSoundButton();
+        GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundButton();
 
         PlayerPrefs.SetInt("lastScore", 0);
 
@@ -35,8 +33,7 @@ public class helpScript : MonoBehaviour {
     public void goToFreeGift()
     {
         O7Logger.Log("AppLog - GOTO - FreeGift");
-        GameObject mb = GameObject.FindGameObjectWithTag("music");
-        mb.GetComponent<BackgroundMusicService>().playSoundButton();
+        GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundButton();
 
         PlayerPrefs.SetString("giftType", "free");
         PlayerPrefs.SetInt("lastScore", 0);
@@ -46,8 +43,7 @@ public class helpScript : MonoBehaviour {
     public void goToGiftAfterPlay()
     {
         O7Logger.Log("AppLog - GOTO - GiftAfterPlay");
-        GameObject mb = GameObject.FindGameObjectWithTag("music");
-        mb.GetComponent<BackgroundMusicService>().playSoundButton();
+        GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundButton();
         
         PlayerPrefs.SetString("giftType", "afterPlay");
         PlayerPrefs.SetInt("lastScore", 0);
@@ -57,8 +53,7 @@ public class helpScript : MonoBehaviour {
     public void goToShop()
     {
         O7Logger.Log("AppLog - GOTO - Shop");
-        GameObject mb = GameObject.FindGameObjectWithTag("music");
-        mb.GetComponent<BackgroundMusicService>().playSoundButton();
+        GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundButton();
         PlayerPrefs.SetInt("lastScore", 0);
         SceneManager.LoadScene("Shop", LoadSceneMode.Single);
     }
@@ -66,8 +61,7 @@ public class helpScript : MonoBehaviour {
     public void goToPlay()
     {
         O7Logger.Log("AppLog - GOTO - Play");
-        GameObject mb = GameObject.FindGameObjectWithTag("music");
-        mb.GetComponent<BackgroundMusicService>().playSoundButton();
+        GameObject.FindGameObjectWithTag("music").GetComponent<BackgroundMusicService>().playSoundButton();
         SceneManager.LoadScene("Play", LoadSceneMode.Single);
     }
 
